@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum weMoveTo
+{
+	Up=0,
+	Down=1,
+	Left=2,
+	Right=3,
+	Forward=4,
+	Backwards=5,
+	Stop=6
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Commander_hitbox : MonoBehaviour
+{
+	public GameObject obj;
+	public bool isGirl;
+
+	public virtual void OnCollisionEnter(Collision theCollision)
+	{
+		if (theCollision.gameObject.tag == "PBullet")
+		{
+			if ((obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).isWithGirl() == "girl")
+			{
+				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).gameOver();
+			}
+			else
+			{
+				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).Hurt();
+			}
+			if (isGirl)
+			{
+				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).gameOver();
+			}
+		}
+	}
+}

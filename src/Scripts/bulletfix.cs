@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class bulletfix : MonoBehaviour
+{
+	
+
+	
+
+	public virtual void Main(){	}
+}

@@ -1,0 +1,120 @@
+using UnityEngine;
+
+public class SmoothDollyPath : MonoBehaviour {
+
+	public Vector3[] points;
+	
+	public Transform marker;
+	public Transform wayPointGroup;
+	
+	// Use this for initialization
+	public virtual void Start () {
+		
+		points = new Vector3[wayPointGroup.GetChildCount()];
+		
+		int i = 2;
+		foreach (Transform childPos in wayPointGroup) {
+			if(i < 6)
+			{	 
+		    	points[i] = childPos.gameObject.transform.position;
+		    	i++;
+		    }
+		}
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+        // wraps t between 0 and 1
+        float t = Mathf.Repeat(Time.time, 1.0f);
+        marker.position = SmoothCurvePos(points, t);
+        marker.rotation = Quaternion.LookRotation(SmoothCurveDirection(points, t));
+		
+	}
+	
+	public virtual Vector3 SmoothCurvePos(Vector3[] pts, float pm) {
+	    float i = pm * pts.Length;
+	    //in a given segment... i think
+	    int piece = Mathf.Clamp(Mathf.FloorToInt( i ), 0, pts.Length - 1);
+	    float CurveProgress = i - piece;
+	    Vector3 secs;
+	    Vector3 a;
+	    Vector3 aa;
+	    Vector3 outVal;
+	    if(piece == 0){//first segment
+	        secs = pts[0] ;
+	        a = (pts[1] + pts[0]) * 0.5f;
+	        outVal = Vector3.Lerp(secs, a, CurveProgress);
+	    } else if(piece == pts.Length -1){//last segment
+	        int h = pts.Length-1;
+	        secs = (pts[h-1] + pts[h]) * 0.5f;
+	        a = pts[h];
+	        outVal = Vector3.Lerp(secs, a, CurveProgress);
+	    } else {//anywhere mid-line
+	        secs = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
+	        a = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
+	        aa = pts[piece];//start control pt
+	        outVal = BezInterp(secs, a, aa, CurveProgress);
+	    }
+	    return outVal;
+	}
+	
+	public virtual Vector3 SmoothCurveDirection(Vector3[] pts, float pm) {
+	    float i = pm * pts.Length;
+	    //in a given segment... i think
+	    int piece = Mathf.Clamp(Mathf.FloorToInt( i ), 0, pts.Length - 1);
+	    float CurveProgress = i - piece;
+	    Vector3 secs;
+	    Vector3 a;
+	    Vector3 aa;
+	    Vector3 outVal;
+	    if(piece == 0){//first segment
+	        secs = pts[0] ;
+	        a = (pts[1] + pts[0]) * 0.5f;
+	        outVal = a - secs;
+	    } else if(piece == pts.Length -1){//last segment
+	        int h = pts.Length-1;
+	        secs = (pts[h-1] + pts[h]) * 0.5f;
+	        a = pts[h];
+	        outVal = a - secs;
+	    } else {//anywhere mid-line
+	        secs = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
+	        a = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
+	        aa = pts[piece];//start control pt
+	        outVal = BezDirection(secs, a, aa, CurveProgress);
+	    }
+	    return outVal;
+	}
+	
+	public virtual Vector3 BezInterp(Vector3 st, Vector3 en, Vector3 ctrl, float t) {
+	    float nmt = 1-t;
+	    return nmt * nmt * st + 2 * nmt * t * ctrl + t * t * en;
+	}
+	
+	public virtual Vector3 BezDirection(Vector3 st, Vector3 en, Vector3 ctrl, float t) {
+	    return (2 * st - 4 * ctrl + 2 * en) * t + 2 * ctrl - 2 * st;
+	}
+	
+	public virtual void OnDrawGizmos() {
+	    if(points.Length < 2) return;
+//pts
+	    Vector3 outVal = transform.TransformPoint(points[0]);
+	    Vector3 hm;
+	    Gizmos.color = Color.white;
+	    for(int i = 1; i < points.Length; i++){
+	        hm = transform.TransformPoint(points[i]);
+	        Gizmos.DrawLine(outVal, hm);
+	        outVal = hm;
+	    }
+//interp pts
+	    float prec = 30;
+	    Gizmos.color = Color.red;
+	    outVal = points[0];
+	    for(int j = 0; j <= prec; j++){
+	        float ip = j/prec;
+	        hm = transform.TransformPoint(SmoothCurvePos(points, ip));
+	        Gizmos.DrawLine (outVal, hm);
+	        outVal = hm;
+	    }
+	}
+}
