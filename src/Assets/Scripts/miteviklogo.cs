@@ -13,6 +13,7 @@ public class miteviklogo : MonoBehaviour
 	
 	public virtual void Start () 
 	{
+		StartCoroutine(FadeLogo());
 	}
 	public virtual IEnumerator FadeLogo () 
 	{

@@ -157,7 +157,7 @@ public class DropShipBoss : MonoBehaviour {
 		MainCamera.GetComponent<shakeCam>().Shake(1.3f, 1f);
 		explodefx.GetComponent<ParticleEmitter>().Emit();
 		if(GGF.PlayerAlive){
-			Player.GetComponent<playerHitBox>().healMe((float)6);
+			Player.GetComponent<playerHitBox>().healMe(6);
 			Player.GetComponent<playerHitBox>().InvincibleOn();
 			EndOfLevelSet.GetComponent<moveSet>().Trigger();
 			movingObstacles.GetComponent<moveSet>().ResetAndStop();

@@ -22,10 +22,10 @@ public class LevelEnder : MonoBehaviour
 		if (theCollision.gameObject.tag == "Player") {
 			if(EnterType == 0 && playerItem)
 			{
-				playerItem.gameObject.GetComponent<moveJavascript>().enabled = false;
+				playerItem.gameObject.GetComponent<moveCarJavascript>().enabled = false;
 				playerItem.gameObject.GetComponent<MainMenu>().enabled        = false;
 				playerItem.gameObject.GetComponent<PathCam>().enabled         = false;
-				playerItem.gameObject.GetComponent<Cutscene>().TriggerCutscene();
+				playerItem.gameObject.GetComponent<ActionCutscene>().TriggerCutscene();
 	            playerItem.gameObject.GetComponent<Gun>().enabled = false;
 			}
 
@@ -36,7 +36,7 @@ public class LevelEnder : MonoBehaviour
 				playerItem.gameObject.GetComponent<MainMenu>().enabled        = false;
 				playerItem.gameObject.GetComponent<DollyPopCam>().enabled     = false;
 				playerItem.gameObject.GetComponent<StopAndPopCam>().enabled   = false;
-				playerItem.gameObject.GetComponent<Cutscene>().TriggerCutscene();
+				playerItem.gameObject.GetComponent<ActionCutscene>().TriggerCutscene();
 			}
 
 			if(EnterType == 1)

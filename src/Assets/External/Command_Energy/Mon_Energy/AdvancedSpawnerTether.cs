@@ -176,7 +176,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
             }
         }
 
-        Array.Sort(staticSpawnPoints, SortArrayObjectByName);
+        System.Array.Sort(staticSpawnPoints, SortArrayObjectByName);
 
         staticSpawnPoints2 = new GameObject[StaticSpawns2.GetChildCount()];
         _enumerator = UnityRuntimeServices.GetEnumerator(StaticSpawns2);
@@ -196,7 +196,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
             }
         }
 
-        Array.Sort(staticSpawnPoints2, SortArrayObjectByName2);
+        System.Array.Sort(staticSpawnPoints2, SortArrayObjectByName2);
 
         staticSpawnPoints3 = new GameObject[StaticSpawns3.GetChildCount()];
         _enumerator = UnityRuntimeServices.GetEnumerator(StaticSpawns3);
@@ -216,7 +216,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
             }
         }
 
-        Array.Sort(staticSpawnPoints3, SortArrayObjectByName3);
+        System.Array.Sort(staticSpawnPoints3, SortArrayObjectByName3);
 
         CurrentStaticSpawn = staticSpawnPoints.Length;
         CurrentStaticSpawn2 = staticSpawnPoints2.Length;

@@ -126,7 +126,7 @@ public class MainMenu : MonoBehaviour {
 			}
 		}
 		if(obj.gameObject.name == "Main Camera"){
-			obj.gameObject.GetComponent<moveJavascript>().SetWayPoint(GGF.CheckPoint);			
+			obj.gameObject.GetComponent<moveCarJavascript>().SetWayPoint(GGF.CheckPoint);			
 		}
 		//stop ledge crash
 		if(Crane){

@@ -57,7 +57,7 @@ using System.Collections;
 	  		if (TriggerItem) //So it doesnt break if theres nothing in the inspector for trigger
 	          	((moveObject)TriggerItem.gameObject.GetComponent(typeof(moveObject))).Trigger();
           	if (playerItem) //So it doesnt break if theres nothing in the inspector for player
-		  		((moveJavascript)playerItem.GetComponent(typeof(moveJavascript))).SetNextWayPoint(NodeTrigger);
+		  		((moveCarJavascript)playerItem.GetComponent(typeof(moveCarJavascript))).SetNextWayPoint(NodeTrigger);
 	  		//We trigger are next camera path, or skip to a specific node on a path based on node trigger value.
 	  			
 			// off is ment to be on, so we turn it on

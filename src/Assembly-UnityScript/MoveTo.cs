@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public enum weMoveTo
+public enum MoveTo
 {
 	Up=0,
 	Down=1,

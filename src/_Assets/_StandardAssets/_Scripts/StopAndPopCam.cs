@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class p : MonoBehaviour
+public class StopAndPopCam : MonoBehaviour
 {
     public AudioClip reloadSfx;
     public Texture leftbutton;
@@ -49,7 +49,7 @@ public class p : MonoBehaviour
     public Rect b1;
     public Rect b2;
 
-    public p()
+    public StopAndPopCam()
     {
         this.ccrect = new Rect(0f, 0f, 92f, 92f);
         this.cyrect = new Rect(0f, 0f, 92f, 92f);
@@ -71,10 +71,10 @@ public class p : MonoBehaviour
         {
             this.hover = "n";
         }
-        p.OverCover = false;
+        StopAndPopCam.OverCover = false;
         if (!GGF.gamePaused)
         {
-            if ((p.rcoverPressed || p.lcoverPressed || p.ccoverPressed) || p.wcoverPressed)
+            if ((StopAndPopCam.rcoverPressed || StopAndPopCam.lcoverPressed || StopAndPopCam.ccoverPressed) || StopAndPopCam.wcoverPressed)
             {
                 if (this.MoveOnCover)
                 {
@@ -86,7 +86,7 @@ public class p : MonoBehaviour
             {
                 GGF.coverPressed = false;
             }
-            if (p.ccoverPressed)
+            if (StopAndPopCam.ccoverPressed)
             {
                 this.cCover = this.centerbuttondark;
             }
@@ -94,7 +94,7 @@ public class p : MonoBehaviour
             {
                 this.cCover = this.centerbutton;
             }
-            if (p.wcoverPressed)
+            if (StopAndPopCam.wcoverPressed)
             {
                 this.wCover = this.centerbuttondark;
             }
@@ -102,7 +102,7 @@ public class p : MonoBehaviour
             {
                 this.wCover = this.waitbutton;
             }
-            if (p.lcoverPressed)
+            if (StopAndPopCam.lcoverPressed)
             {
                 this.lCover = this.centerbuttondark;
             }
@@ -110,7 +110,7 @@ public class p : MonoBehaviour
             {
                 this.lCover = this.leftbutton;
             }
-            if (p.qcoverPressed)
+            if (StopAndPopCam.qcoverPressed)
             {
                 this.qCover = this.centerbuttondark;
             }
@@ -118,7 +118,7 @@ public class p : MonoBehaviour
             {
                 this.qCover = this.centerbutton;
             }
-            if (p.rcoverPressed)
+            if (StopAndPopCam.rcoverPressed)
             {
                 this.rCover = this.centerbuttondark;
             }
@@ -129,11 +129,11 @@ public class p : MonoBehaviour
         }
         if (StopAndPopPath.WPtype == "i")
         {
-            if (p.lcoverPressed)
+            if (StopAndPopCam.lcoverPressed)
             {
                 this.TetherShaft.transform.Rotate((UnityEngine.Vector3.up * (UnityEngine.Time.deltaTime * 15)));
             }
-            if (p.rcoverPressed)
+            if (StopAndPopCam.rcoverPressed)
             {
                 this.TetherShaft.transform.Rotate((-UnityEngine.Vector3.up * (UnityEngine.Time.deltaTime * 15)));
             }
@@ -142,17 +142,29 @@ public class p : MonoBehaviour
 
     public virtual bool leftButton()
     {
-        return p.lcoverPressed;
+        return StopAndPopCam.lcoverPressed;
     }
 
     public virtual bool rightButton()
     {
-        return p.rcoverPressed;
+        return StopAndPopCam.rcoverPressed;
     }
 
     public virtual bool inCover()
     {
-        return p.incover;
+        return StopAndPopCam.incover;
+    }
+
+    // Make any held buttons let go
+    public virtual void ResetButtons()
+    {
+        this.hover = "n";
+        StopAndPopCam.lcoverPressed = false;
+        StopAndPopCam.rcoverPressed = false;
+        StopAndPopCam.ccoverPressed = false;
+        StopAndPopCam.wcoverPressed = false;
+        StopAndPopCam.qcoverPressed = false;
+        GGF.coverPressed = false;
     }
 
     public virtual void OnGUI()
@@ -172,14 +184,14 @@ public class p : MonoBehaviour
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
                     ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(false);
-                    p.lcoverPressed = true;
+                    StopAndPopCam.lcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
                         ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(true);
-                        p.lcoverPressed = false;
+                        StopAndPopCam.lcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.lCover, ScaleMode.StretchToFill, true);
@@ -189,14 +201,14 @@ public class p : MonoBehaviour
                 if ((GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "r")))
                 {
                     ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(false);
-                    p.rcoverPressed = true;
+                    StopAndPopCam.rcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
                         ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(true);
-                        p.rcoverPressed = false;
+                        StopAndPopCam.rcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect((GGF.nw - 100), (GGF.nh - 100), 92f, 92f), this.rCover, ScaleMode.StretchToFill, true);
@@ -206,14 +218,14 @@ public class p : MonoBehaviour
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
                     ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(false);
-                    p.ccoverPressed = true;
+                    StopAndPopCam.ccoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
                         ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(true);
-                        p.ccoverPressed = false;
+                        StopAndPopCam.ccoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.cCover, ScaleMode.StretchToFill, true);
@@ -223,14 +235,14 @@ public class p : MonoBehaviour
                 if ((GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "r")))
                 {
                     ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(false);
-                    p.ccoverPressed = true;
+                    StopAndPopCam.ccoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
                         ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(true);
-                        p.ccoverPressed = false;
+                        StopAndPopCam.ccoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect((GGF.nw - 100), (GGF.nh - 135), 92f, 92f), this.cCover, ScaleMode.StretchToFill, true);
@@ -239,13 +251,13 @@ public class p : MonoBehaviour
             {
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
-                    p.ccoverPressed = true;
+                    StopAndPopCam.ccoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.ccoverPressed = false;
+                        StopAndPopCam.ccoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.qCover, ScaleMode.StretchToFill, true);
@@ -255,14 +267,14 @@ public class p : MonoBehaviour
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
                     ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(false);
-                    p.wcoverPressed = true;
+                    StopAndPopCam.wcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
                         ((Gun) this.Player.GetComponent(typeof(Gun))).canFire(true);
-                        p.wcoverPressed = false;
+                        StopAndPopCam.wcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.wCover, ScaleMode.StretchToFill, true);
@@ -271,24 +283,24 @@ public class p : MonoBehaviour
             {
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
-                    p.lcoverPressed = true;
+                    StopAndPopCam.lcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.lcoverPressed = false;
+                        StopAndPopCam.lcoverPressed = false;
                     }
                 }
                 if ((GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "r")))
                 {
-                    p.rcoverPressed = true;
+                    StopAndPopCam.rcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.rcoverPressed = false;
+                        StopAndPopCam.rcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.lCover, ScaleMode.StretchToFill, true);
@@ -298,24 +310,24 @@ public class p : MonoBehaviour
             {
                 if ((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "l")))
                 {
-                    p.lcoverPressed = true;
+                    StopAndPopCam.lcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.lcoverPressed = false;
+                        StopAndPopCam.lcoverPressed = false;
                     }
                 }
                 if ((GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "r")))
                 {
-                    p.rcoverPressed = true;
+                    StopAndPopCam.rcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.rcoverPressed = false;
+                        StopAndPopCam.rcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.lCover, ScaleMode.StretchToFill, true);
@@ -325,19 +337,19 @@ public class p : MonoBehaviour
             {
                 if (this.b1.Contains(Event.current.mousePosition))
                 {
-                    p.lcoverPressed = true;
+                    StopAndPopCam.lcoverPressed = true;
                 }
                 else
                 {
-                    p.lcoverPressed = false;
+                    StopAndPopCam.lcoverPressed = false;
                 }
                 if (this.b2.Contains(Event.current.mousePosition))
                 {
-                    p.rcoverPressed = true;
+                    StopAndPopCam.rcoverPressed = true;
                 }
                 else
                 {
-                    p.rcoverPressed = false;
+                    StopAndPopCam.rcoverPressed = false;
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.lCover, ScaleMode.StretchToFill, true);
                 GUI.DrawTexture(new Rect((GGF.nw - 100), (GGF.nh - 100), 92f, 92f), this.rCover, ScaleMode.StretchToFill, true);
@@ -346,24 +358,24 @@ public class p : MonoBehaviour
             {
                 if (((GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 100f), this.ib2, this.TetherStyle) || (this.hover == "l")) || GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle)))
                 {
-                    p.lcoverPressed = true;
+                    StopAndPopCam.lcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.lcoverPressed = false;
+                        StopAndPopCam.lcoverPressed = false;
                     }
                 }
                 if (((GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle) || (this.hover == "r")) || GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), this.ib2, this.TetherStyle)))
                 {
-                    p.rcoverPressed = true;
+                    StopAndPopCam.rcoverPressed = true;
                 }
                 else
                 {
                     if ((Event.current.type == EventType.Repaint))
                     {
-                        p.rcoverPressed = false;
+                        StopAndPopCam.rcoverPressed = false;
                     }
                 }
                 GUI.DrawTexture(new Rect(10f, (GGF.nh - 100), 92f, 92f), this.lCover, ScaleMode.StretchToFill, true);
