@@ -186,7 +186,10 @@ namespace StandIn
 					case "keyup": Input.KeyUp(w[1]); break;
 					case "type": GUI.typed = string.Join(" ", w.Skip(1)); break;
 					case "send": Send(Named(w[1]), w[2], w.Length > 3 ? w[3] : null); break;
-					case "show": Show(Named(w[1])); break;
+					case "show":
+						GameObject shown = Player.objects.LastOrDefault(o => o.name == w[1] && !o.destroyed);
+						if (shown) Show(shown); else Player.Trace("[show] " + w[1] + " (none)");
+						break;
 					default: throw new Exception("input line not understood: " + string.Join(" ", w));
 				}
 			}
