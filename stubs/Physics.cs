@@ -160,8 +160,9 @@ namespace UnityEngine
 		static void Message(Collider to, string message, object arg)
 		{
 			if (to.destroyed || !to.gameObject.activeInHierarchy) return;
+			// sent to disabled behaviours too, as the engine does, so that a hit can enable one
 			foreach (MonoBehaviour b in to.gameObject.components.OfType<MonoBehaviour>().ToList())
-				if (b.enabled && !b.destroyed) StandIn.Player.Send(b, message, arg);
+				if (!b.destroyed) StandIn.Player.Send(b, message, arg);
 		}
 
 		// The nearest collider box that the ray enters within the distance, on a layer of the mask.
