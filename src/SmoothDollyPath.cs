@@ -12,7 +12,7 @@ public class SmoothDollyPath : MonoBehaviour {
 		
 		points = new Vector3[wayPointGroup.GetChildCount()];
 		
-		int i = 2;
+		int i = 0;
 		foreach (Transform childPos in wayPointGroup) {
 			if(i < 6)
 			{	 

@@ -53,6 +53,7 @@ using UnityEngine;
 										((Gun)gameObject.GetComponent(typeof(Gun))).canFire(false);
 										
 								 		coverPressed = true;
+										incover = true;
 										updownCover = coverbuttondark;	
 									}						
 						else if (Event.current.type ==EventType.Repaint) 
@@ -60,6 +61,7 @@ using UnityEngine;
 										((Gun)gameObject.GetComponent(typeof(Gun))).canFire(true);
 										updownCover = coverbutton;	
 										coverPressed = false;							
+										incover = false;
 									}
 
 						GUI.DrawTexture(new Rect(10.0f, GGF.nh-100, 92, 92), updownCover,ScaleMode.StretchToFill, true);
