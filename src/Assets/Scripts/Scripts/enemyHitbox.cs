@@ -31,7 +31,7 @@ public class enemyHitbox : MonoBehaviour
             if (enemyType == 6)
                 ((EliteSoldierAI)(obj.gameObject.GetComponent(typeof(EliteSoldierAI)))).death(deathType);
             if (enemyType == 7)
-                ((EliteSoldierAI)(obj.gameObject.GetComponent(typeof(EliteSoldierAI)))).death(deathType);
+                ((EliteSoldier)(obj.gameObject.GetComponent(typeof(EliteSoldier)))).death(deathType);
             if (enemyType == 8)
                 ((AdvancedSoldierBGAI)(obj.gameObject.GetComponent(typeof(AdvancedSoldierBGAI)))).explode();
             if (enemyType == 9)
@@ -57,7 +57,7 @@ public class enemyHitbox : MonoBehaviour
             if (enemyType == 6)
                 ((EliteSoldierAI)(obj.gameObject.GetComponent(typeof(EliteSoldierAI)))).death(deathType);
             if (enemyType == 7)
-                ((EliteSoldierAI)(obj.gameObject.GetComponent(typeof(EliteSoldierAI)))).death(deathType);
+                ((EliteSoldier)(obj.gameObject.GetComponent(typeof(EliteSoldier)))).death(deathType);
             if (enemyType == 8)
                 ((AdvancedSoldierBGAI)(obj.gameObject.GetComponent(typeof(AdvancedSoldierBGAI)))).death(deathType);
             if (enemyType == 9)
