@@ -212,11 +212,13 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = StandIn.Player.FindMethod(GetType(), methodName, 0);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+			if (m == null)
 			{
 				StandIn.Player.Trace("[log] Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
+			// A method that is no coroutine just runs, as in the engine.
+			if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) { StandIn.Player.Call(this, m, null); return null; }
 			return StandIn.Player.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
 		}
 		public void StopCoroutine(string methodName) { StandIn.Player.StopCoroutines(this, methodName); }

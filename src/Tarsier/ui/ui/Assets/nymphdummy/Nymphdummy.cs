@@ -75,6 +75,7 @@ public class NymphDummy : MonoBehaviour {
 		TargetWaypoint = MovePoint2;
 		playerBox = PlayerBox;
 		vulnerable = true;
+		Alive = true;
 		GetComponent<Animation>().Play("cn_idle");
 		dnstate = DNState.MoveTo;
 		working = false;
