@@ -212,12 +212,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = StandIn.Player.FindMethod(GetType(), methodName, 0);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+			if (m == null)
 			{
 				StandIn.Player.Trace("[log] Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return StandIn.Player.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+			// A method that is no coroutine just runs, as in the engine.
+			object result = StandIn.Player.Call(this, m, null);
+			return result is IEnumerator e ? StandIn.Player.StartCoroutine(this, e, methodName) : null;
 		}
 		public void StopCoroutine(string methodName) { StandIn.Player.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { StandIn.Player.StopCoroutines(this, null); }
