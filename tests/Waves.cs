@@ -1,0 +1,110 @@
+using System.Linq;
+using Xunit;
+
+// The enemy waves (J24-J28): the trigger spawns them, they take cover and fire, shots kill them,
+// and when all are dead the spawner's end follows: clear sound, the rail moves on, the checkpoint.
+public class Waves
+{
+	// The wave's end: the clear sound once the last one is dead, the rail on to its next waypoint,
+	// the checkpoint shown, and on the stats screen (Escape) the kills and head shots.
+	static void Cleared(Trace t, int lastDeath, int checkPoint, string killsAndHeadShots)
+	{
+		int clear = t.Frame("[audio] Spawner clear");
+		Assert.True(clear > lastDeath, "cleared at " + clear + ", last death at " + lastDeath);
+		Assert.Equal(clear, t.Frame("[log] WayPoints"));
+		Assert.Equal(clear + 1, t.Frame("Current CheckPoint: " + checkPoint));
+		Assert.True(t.Has("[gui] bg | stats | 0:00 | Good Ending | 0 | " + killsAndHeadShots + " | Current"));
+	}
+
+	[Fact]
+	public void TerroristWaveTakesCoverFiresAndFallsToTheGun()
+	{
+		Trace t = Host.Run("waves/terrorists.scene");
+		int spawn = t.Frame("[audio] Spawner spawn");
+		Assert.Equal(15, spawn);
+		Assert.Equal(spawn, t.Frame("[anim] T1 run"));
+		Assert.True(t.Frame("[anim] T1 crouch_cnt_tc") > spawn);
+		int fire = t.Frame("[audio] T2 mg");
+		Assert.True(fire > spawn && t.Frame("[audio] Player ouch") > fire);
+		int bang = t.Frame("[audio] Main Camera bang");
+		int head = t.Frame("[anim] T1 death_headshot");
+		Assert.True(head > bang && t.Frame("[audio] T1 splat") == head);
+		int bang2 = t.Frame("[audio] Main Camera bang", bang + 1);
+		int body = t.Frame("[anim] T2 stand_cnt_death_0");
+		Assert.True(body > bang2);
+		Cleared(t, body, 2, "2 | 1");
+	}
+
+	[Fact]
+	public void SoldierTakesTwoShotsThenTheWaveClears()
+	{
+		Trace t = Host.Run("waves/soldiers.scene");
+		Assert.True(t.Frame("[audio] B1 mg") > t.Frame("[anim] B1 crouch_cnt_oc"));
+		int bang = t.Frame("[audio] Main Camera bang");
+		int hurt = t.Frame("[audio] B1 hurt");
+		int bang2 = t.Frame("[audio] Main Camera bang", bang + 1);
+		Assert.True(hurt > bang && hurt < bang2);
+		int dead = t.Frame("[audio] B1 argh");
+		Assert.True(dead > bang2 && t.Frame("[anim] B1 stand_cnt_death_0") > dead - 1);
+		Cleared(t, dead, 3, "1 | 0");
+	}
+
+	[Fact]
+	public void TetheredWaveEndsAtItsTimeLimitWithoutTheClearSound()
+	{
+		Trace t = Host.Run("waves/tether.scene");
+		int shot = t.Frame("[audio] B1 argh");
+		Assert.True(shot > t.Frame("[audio] Spawner spawn"));
+		Assert.True(t.Frame("[audio] Player ouch") > t.Frame("[audio] B2 mg"));
+		int limit = t.Frame("[audio] Gib splat");
+		Assert.True(limit > shot);
+		Assert.Equal(limit, t.Frame("[log] WayPoints"));
+		Assert.Equal(limit + 1, t.Frame("Current CheckPoint: 4"));
+		Assert.False(t.Has("Spawner clear"));
+	}
+
+	[Fact]
+	public void MockBattleSurvivorTurnsOnThePlayer()
+	{
+		Trace t = Host.Run("waves/mock.scene");
+		Assert.True(t.Frame("[audio] C1 hiss") > t.Frame("[audio] S1 mg"));
+		Assert.True(t.Frame("[audio] S1 hurt") > t.Frame("[audio] C1 spit"));
+		int cadaver = t.Frame("[audio] C1 shriek");
+		int ouch = t.Frame("[audio] Player ouch");
+		Assert.True(cadaver > 0 && ouch > cadaver && t.Frame("[audio] S1 mg", cadaver) < ouch);
+		int dead = t.Frame("[audio] S1 argh");
+		Assert.True(dead > t.Frame("[audio] Main Camera bang"));
+		Cleared(t, dead, 5, "2 | 0");
+	}
+
+	[Fact]
+	public void RemoteBotsBlowUpAtAHeadShotAndFallAtTheFourthBodyShot()
+	{
+		Trace t = Host.Run("waves/bots.scene");
+		Assert.True(t.Frame("[audio] Player ouch") > t.Frame("[audio] R1 mg"));
+		int bang = t.Frame("[audio] Main Camera bang");
+		int gibs = t.Frame("[audio] Gib splat");
+		Assert.True(gibs > bang && t.Frame("[anim] R1 death1") == gibs);
+		int[] clanks = t.Lines.Where(l => l.Contains("[audio] R2 clank")).Select(l => int.Parse(l.Split(' ')[0])).ToArray();
+		Assert.Equal(4, clanks.Length);
+		int last = t.Frame("[log] remote bot DIE()");
+		Assert.Equal(clanks[3], last);
+		Assert.Equal(last + 1, t.Frame("[anim] R2 death1"));
+		Cleared(t, last, 6, "2 | 0");
+	}
+
+	[Fact]
+	public void CadaverSwarmAttacksAndIsShotDown()
+	{
+		Trace t = Host.Run("waves/swarm.scene");
+		Assert.True(t.Frame("[anim] K1 attack0") > 0);
+		Assert.True(t.Frame("[audio] Player ouch") > t.Frame("[audio] K2 spit"));
+		int bang = t.Frame("[audio] Main Camera bang");
+		int gibs = t.Frame("[audio] Gib splat");
+		Assert.True(gibs > bang && t.Frame("[log] Enemy Hit Registered") == gibs);
+		Assert.Equal(2, t.Count("[audio] K2 hiss"));
+		int dead = t.Frame("[audio] K2 shriek");
+		Assert.True(dead > t.Frame("[audio] K2 hiss", gibs + 60));
+		Cleared(t, dead, 7, "2 | 0");
+	}
+}
