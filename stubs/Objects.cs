@@ -212,12 +212,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = StandIn.Player.FindMethod(GetType(), methodName, 0);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+			if (m == null)
 			{
 				StandIn.Player.Trace("[log] Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return StandIn.Player.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+			// As the engine: a method that is no coroutine is just called.
+			if (!(StandIn.Player.Call(this, m, null) is IEnumerator e)) return null;
+			return StandIn.Player.StartCoroutine(this, e, methodName);
 		}
 		public void StopCoroutine(string methodName) { StandIn.Player.StopCoroutines(this, methodName); }
 		public void StopAllCoroutines() { StandIn.Player.StopCoroutines(this, null); }
