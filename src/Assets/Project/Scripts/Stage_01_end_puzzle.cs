@@ -198,6 +198,7 @@ public class Stage_01_end_puzzle : MonoBehaviour {
             elevatorDoor.GetComponent<moveObject>().SetPosition("Forward");
             GetComponent<AudioSource>().PlayOneShot(Correct);
             Dolly.GetComponent<StopAndPopPath>().triggerNext();
+            yield break;
         }
 
         //Check the fuse and main switch
