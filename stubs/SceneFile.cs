@@ -40,6 +40,7 @@ namespace StandIn
 						Type type = FindType(w[1]) ?? throw new Exception("no component type " + w[1]);
 						Component c = current.GetComponent(type) is Transform t && type == typeof(Transform)
 							? t : current.AddComponent((Component)Activator.CreateInstance(type, true));
+						Serialized(c);
 						fields.Add((c, w.Skip(2).ToArray()));
 						break;
 					case "at":
@@ -59,6 +60,19 @@ namespace StandIn
 					int eq = word.IndexOf('=');
 					SetMember(component, word.Substring(0, eq), word.Substring(eq + 1));
 				}
+		}
+
+		// As the engine's serializer leaves a behaviour: public text empty, arrays empty, styles made.
+		static void Serialized(Component c)
+		{
+			if (!(c is MonoBehaviour)) return;
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (f.IsNotSerialized || f.GetValue(c) != null) continue;
+				if (f.FieldType == typeof(string)) f.SetValue(c, "");
+				else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (f.FieldType == typeof(GUIStyle)) f.SetValue(c, new GUIStyle());
+			}
 		}
 
 		static void ObjectOption(GameObject o, string opt)
