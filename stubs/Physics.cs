@@ -139,7 +139,8 @@ namespace UnityEngine
 			foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())
 			{
 				if (a.isTrigger || b.isTrigger) { Message(a, "OnTriggerEnter", b); Message(b, "OnTriggerEnter", a); }
-				else { Message(a, "OnCollisionEnter", Hit(a, b)); Message(b, "OnCollisionEnter", Hit(b, a)); }
+				// two kinematic bodies touch without a collision, as in the engine (parked pooled bullets)
+				else if (!Kinematic(a) || !Kinematic(b)) { Message(a, "OnCollisionEnter", Hit(a, b)); Message(b, "OnCollisionEnter", Hit(b, a)); }
 			}
 			foreach (var (a, b) in now.Where(p => touching.Contains(p)).ToList())
 				if (a.isTrigger || b.isTrigger) { Message(a, "OnTriggerStay", b); Message(b, "OnTriggerStay", a); }
@@ -147,6 +148,8 @@ namespace UnityEngine
 				if (a.isTrigger || b.isTrigger) { Message(a, "OnTriggerExit", b); Message(b, "OnTriggerExit", a); }
 			touching = now;
 		}
+
+		static bool Kinematic(Collider c) { Rigidbody r = c.body; return r && r.isKinematic; }
 
 		static Collision Hit(Collider self, Collider other)
 		{

@@ -202,7 +202,7 @@ public class Gun : MonoBehaviour
 			if (a < bulletGroup[Weapon].GetChildCount())
 			{
 				allBullets[a] = item.gameObject;
-				if (currentWeapon != 3 && !IsChainGun)
+				if (Weapon != 3 && !IsChainGun)
 				{
 					allBullets[a].gameObject.tag = "PBullet";
 				}
