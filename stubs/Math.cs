@@ -165,6 +165,10 @@ namespace UnityEngine
 			}
 			return q.Normalized();
 		}
+		public override string ToString()
+		{
+			return "(" + x.ToString("0.00000") + ", " + y.ToString("0.00000") + ", " + z.ToString("0.00000") + ", " + w.ToString("0.00000") + ")";
+		}
 		internal Quaternion Normalized()
 		{
 			float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
