@@ -125,8 +125,9 @@ namespace UnityEngine
 		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return Input.isHeld && Under(position); }
 		public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style)
 		{
-			if (Under(position)) tooltip = content.tip ?? "";
-			return Input.isHeld && Under(position);
+			bool under = Under(position);
+			if (under) tooltip = content.tip ?? "";
+			return Input.isHeld && under;
 		}
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)

@@ -109,7 +109,7 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static IEnumerable<Collider> Colliders()
+		static List<Collider> Colliders()
 		{
 			return StandIn.Player.objects.Where(o => !o.destroyed && o.activeInHierarchy)
 				.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();
@@ -126,15 +126,17 @@ namespace UnityEngine
 				if (r.useGravity) r.v += new Vector3(0, -9.81f, 0) * dt;
 				r.position += r.v * dt;
 			}
-			var all = Colliders().ToList();
+			var all = Colliders();
+			var boxes = all.Select(c => c.bounds).ToList();
+			var bodies = all.Select(c => c.body).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.body, rb = b.body;
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (a.gameObject == b.gameObject || (!ra && !rb) || (ra && ra == rb)) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+					if (boxes[i].Intersects(boxes[j])) now.Add((a, b));
 				}
 			foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())
 			{

@@ -140,10 +140,14 @@ namespace StandIn
 		{
 			MethodInfo m = FindMethod(b.GetType(), message, -1);
 			if (m == null) return false;
-			object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-			object result = Call(b, m, args);
-			if (result is IEnumerator e) StartCoroutine(b, e, null);
+			Run(b, m, m.GetParameters().Length == 0 ? null : new[] { arg });
 			return true;
+		}
+
+		// Calls the method; one returning IEnumerator runs on as a coroutine.
+		internal static void Run(MonoBehaviour b, MethodInfo m, object[] args)
+		{
+			if (Call(b, m, args) is IEnumerator e) StartCoroutine(b, e, null);
 		}
 
 		internal static object Call(object target, MethodInfo m, object[] args)

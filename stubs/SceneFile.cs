@@ -1,7 +1,6 @@
 // Stand-in for the Unity player's scene loading (not an engine API): reads a scene text file
 // (objects, components, field values, input lines, run length; see README) into live objects.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -38,8 +37,8 @@ namespace StandIn
 						break;
 					case "component":
 						Type type = FindType(w[1]) ?? throw new Exception("no component type " + w[1]);
-						Component c = current.GetComponent(type) is Transform t && type == typeof(Transform)
-							? t : current.AddComponent((Component)Activator.CreateInstance(type, true));
+						Component c = type == typeof(Transform)
+							? current.transform : current.AddComponent((Component)Activator.CreateInstance(type, true));
 						Serialized(c);
 						fields.Add((c, w.Skip(2).ToArray()));
 						break;
@@ -216,9 +215,7 @@ namespace StandIn
 			{
 				MethodInfo m = Player.FindMethod(b.GetType(), method, arg == null ? 0 : 1);
 				if (m == null) continue;
-				object[] args = arg == null ? null : new[] { Parse(m.GetParameters()[0].ParameterType, arg) };
-				object result = Player.Call(b, m, args);
-				if (result is IEnumerator e) Player.StartCoroutine(b, e, null);
+				Player.Run(b, m, arg == null ? null : new[] { Parse(m.GetParameters()[0].ParameterType, arg) });
 			}
 		}
 
