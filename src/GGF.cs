@@ -24,7 +24,9 @@ public static class GGF
 	public static int CheckPoint;
 	public static int CurrentPoint;
 	public static int GoodEnding = 1;
-	public static string TotalTime = "0:00";
+	static float playStart;
+	// the time played since the new game, as minutes:seconds (game time: a pause does not count)
+	public static string TotalTime { get { float t = Time.time - playStart; return Mathf.Floor(t / 60) + ":" + Mathf.Floor(t % 60).ToString("00"); } }
 	public static int TotalDeaths;
 	public static int TotalKills;
 	public static int HeadShots;
@@ -39,8 +41,9 @@ public static class GGF
 	public static int PlayerRating = 100;
 	public static int PlayerSpeed = 5;
 	public static bool coverPressed;
-	public static int ClipSize = 10;
-	public static int pbullets = 10;
+	// the clip of the player's gun, the Gun on the main camera
+	public static int ClipSize { get { return Camera.main.GetComponent<Gun>().ClipSize; } }
+	public static int pbullets { get { return Camera.main.GetComponent<Gun>().Bullets; } set { Camera.main.GetComponent<Gun>().Bullets = value; } }
 	public static bool RelicArmed;
 	public static bool RELICFIRING;
 	public static bool UnlimitedAmmo;
@@ -81,7 +84,7 @@ public static class GGF
 		CheckPoint = 0;
 		CurrentPoint = 0;
 		GoodEnding = 1;
-		TotalTime = "0:00";
+		playStart = Time.time;
 		TotalDeaths = 0;
 		TotalKills = 0;
 		HeadShots = 0;

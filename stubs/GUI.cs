@@ -103,9 +103,9 @@ namespace UnityEngine
 
 		static void Show(string text) { if (!string.IsNullOrEmpty(text)) StandIn.Player.gui.Add(text); }
 
-		public static void Label(Rect position, string text) { Show(text); }
-		public static void Label(Rect position, string text, GUIStyle style) { Show(text); }
-		public static void Box(Rect position, string text) { Show(text); }
+		public static void Label(Rect position, string text) { if (color.a > 0) Show(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
+		public static void Box(Rect position, string text) { Label(position, text); }
 		public static void DrawTexture(Rect position, Texture image) { if (image && color.a > 0) Show(image.name); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }

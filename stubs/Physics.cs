@@ -67,12 +67,12 @@ namespace UnityEngine
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
-			Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
-			Vector3 d = position - from;
-			float dist = d.magnitude;
+			// distance and falloff from the explosion itself; the upwards modifier only lifts the push
+			float dist = (position - explosionPosition).magnitude;
 			if (explosionRadius > 0 && dist > explosionRadius) return;
 			float falloff = explosionRadius > 0 ? 1f - dist / explosionRadius : 1f;
-			AddForce((dist > 1e-5f ? d / dist : Vector3.up) * explosionForce * falloff);
+			Vector3 d = position - (explosionPosition - Vector3.up * upwardsModifier);
+			AddForce((d.magnitude > 1e-5f ? d / d.magnitude : Vector3.up) * explosionForce * falloff);
 		}
 		public void Sleep() { asleep = true; v = Vector3.zero; }
 		public void WakeUp() { asleep = false; }
@@ -141,8 +141,8 @@ namespace UnityEngine
 			foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())
 			{
 				if (a.isTrigger || b.isTrigger) { Message(a, "OnTriggerEnter", b); Message(b, "OnTriggerEnter", a); }
-				// two kinematic bodies touch without a collision, as in the engine (parked pooled bullets)
-				else if (!Kinematic(a) || !Kinematic(b)) { Message(a, "OnCollisionEnter", Hit(a, b)); Message(b, "OnCollisionEnter", Hit(b, a)); }
+				// a collision needs a body that is not kinematic on one side, as in the engine (parked pooled bullets)
+				else if (Moving(a) || Moving(b)) { Message(a, "OnCollisionEnter", Hit(a, b)); Message(b, "OnCollisionEnter", Hit(b, a)); }
 			}
 			foreach (var (a, b) in now.Where(p => touching.Contains(p)).ToList())
 				if (a.isTrigger || b.isTrigger) { Message(a, "OnTriggerStay", b); Message(b, "OnTriggerStay", a); }
@@ -151,7 +151,7 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		static bool Kinematic(Collider c) { Rigidbody r = c.body; return r && r.isKinematic; }
+		static bool Moving(Collider c) { Rigidbody r = c.body; return r && !r.isKinematic; }
 
 		static Collision Hit(Collider self, Collider other)
 		{

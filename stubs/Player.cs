@@ -102,7 +102,8 @@ namespace StandIn
 		internal static void Awake(GameObject o)
 		{
 			o.awoken = true;
-			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Send(b, "Awake", null);
+			// compiled UnityScript keeps the code outside functions in Main(), which the engine runs on load
+			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) { Send(b, "Main", null); Send(b, "Awake", null); }
 		}
 
 		// An object that becomes active in the hierarchy wakes at once; one that goes inactive loses its coroutines.
@@ -159,8 +160,11 @@ namespace StandIn
 
 		internal static void Exception(Exception e)
 		{
-			var site = new System.Diagnostics.StackTrace(e).GetFrames()
-				.Select(f => f.GetMethod()).FirstOrDefault(m => m != null && m.DeclaringType?.Assembly != typeof(Player).Assembly);
+			// the first frame in the game's own code: neither the stand-in's nor the runtime's
+			string runtime = Path.GetDirectoryName(typeof(object).Assembly.Location);
+			var site = new System.Diagnostics.StackTrace(e).GetFrames().Select(f => f.GetMethod())
+				.FirstOrDefault(m => m?.DeclaringType != null && m.DeclaringType.Assembly != typeof(Player).Assembly &&
+					Path.GetDirectoryName(m.DeclaringType.Assembly.Location) != runtime);
 			Trace("[exception] " + e.GetType().Name + ": " + e.Message +
 				(site != null ? " (at " + site.DeclaringType?.Name + "." + site.Name + ")" : ""));
 		}

@@ -89,6 +89,7 @@ public class Bosses
 		Assert.Equal(taunt + 1, t.Frame("[gui] You will never reach the surface!"));
 		Assert.True(t.Frame("[audio] Main Camera four-minutes") > taunt);
 		Assert.True(t.Has("[anim] Commander oc_crouched_blind") && t.Has("[anim] Relic idle0"));
+		Assert.Contains("gunActive=true", t.Lines.First(l => l.StartsWith("1440 [show] Main Camera")));
 		// the shot while he is in cover (1200) does not count
 		Assert.Equal(new[] { 320, 691, 1012, 1685, 1906, 2127 }, Frames(t, "[anim] Commander hit_without_girl"));
 		Assert.True(t.Frame("[audio] Commander clear") > t.Frame("[anim] Commander death"));

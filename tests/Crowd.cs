@@ -35,7 +35,7 @@ public class Crowd
 		Assert.True(t.Frame("[audio] Bike dead") > hurt);
 		InOrder(t, "[anim] Bike death01", "[audio] Bike dead", "[show] Car");
 		Assert.True(t.Has("SpeedBoost=2 MoveMe=false"));
-		Assert.True(t.Has("[gui] menu-background | menu-stats | 0:00 | Good Ending | 0 | 1 | 0"));
+		Assert.True(t.Has(" | Good Ending | 0 | 1 | 0"));
 	}
 
 	[Fact]

@@ -105,7 +105,9 @@ public class Menus
 	{
 		Trace t = death.Value;
 		int menu = t.Frame("[load] main-menu");
-		Assert.Equal(menu + 4, t.Frame("[gui] bg | stats | 0:00 | Good Ending | 1 | 0 | 0"));
+		Assert.Equal(menu + 4, t.Frame("[gui] bg | stats | 0:01 | Good Ending | 1 | 0 | 0"));
+		// fifteen seconds played and five paused
+		Assert.Equal(1016, Host.Run("menus/stats.scene").Frame("[gui] bg | stats | 0:15 | Good Ending | 0 | 0 | 0"));
 	}
 
 	[Fact]
@@ -152,7 +154,10 @@ public class Menus
 	{
 		string prefs = Prefs("");
 		Trace t = Host.Run("menus/credits.scene", prefs);
-		Assert.Equal(1, t.Frame("[gui] TETHER 3D | a game by | the studio"));
+		// each line fades in at the bottom of the screen, one after the other
+		Assert.Equal(49, t.Frame("[gui]"));
+		Assert.Contains("49 [gui] TETHER 3D", t.Lines);
+		Assert.Equal(109, t.Frame("[gui] TETHER 3D | a game by"));
 		Assert.Equal(2, t.Frame("off=639.5 "));
 		Assert.Equal(51, t.Frame("off=615 "));
 		Assert.Contains("Cheats=1", File.ReadAllText(prefs));

@@ -81,6 +81,8 @@ public class PlayerJobs
 		Assert.Equal(230, t.Frame("[audio] Main Camera boom"));
 		Assert.Equal(250, t.Frame("[particles] Flash"));
 		Assert.Equal(1, t.Count("[audio] Chunks kaboom"));
+		// the blast throws its chunk up and away from where it lay (7.15, 0, 20.08)
+		Assert.Equal(260, t.Frame("[show] c0 pos=(7.18, 0.54, 20.08)"));
 	}
 
 	[Fact]

@@ -81,6 +81,9 @@ public class Rail
 		Assert.Contains("pos=(0.00, 0.50, 1.52)", At(t, 60, "Main Camera"));
 		Assert.Contains("pos=(0.00, 0.50, 1.52)", At(t, 80, "Main Camera"));
 		Assert.Contains("canfire=false", At(t, 80, "Main Camera"));
+		// the gun's clip of 3 is refilled in cover
+		Assert.Equal(26, t.Frame("[audio] Main Camera reload"));
+		Assert.Contains(" Bullets=10 ", At(t, 60, "Main Camera"));
 		Assert.Contains("pos=(0.00, 1.54, 4.64)", At(t, 120, "Main Camera"));
 	}
 

@@ -13,7 +13,7 @@ public class Waves
 		Assert.True(clear > lastDeath, "cleared at " + clear + ", last death at " + lastDeath);
 		Assert.Equal(clear, t.Frame("[log] WayPoints"));
 		Assert.Equal(clear + 1, t.Frame("Current CheckPoint: " + checkPoint));
-		Assert.True(t.Has("[gui] bg | stats | 0:00 | Good Ending | 0 | " + killsAndHeadShots + " | Current"));
+		Assert.True(t.Has(" | Good Ending | 0 | " + killsAndHeadShots + " | Current"));
 	}
 
 	[Fact]

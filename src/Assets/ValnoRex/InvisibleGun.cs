@@ -62,7 +62,6 @@ public class InvisibleGun : MonoBehaviour
 
 	public virtual void Start()
 	{
-		originalFov = Camera.main.fieldOfView;
 		allBullets = new GameObject[bulletGroup.GetChildCount()];
 		int a = 0;
 		foreach (Transform item in bulletGroup)

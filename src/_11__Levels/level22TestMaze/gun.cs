@@ -44,7 +44,6 @@ public class pn : MonoBehaviour {
 	virtual public void Start()
 	{
 		Cursor.visible = false;
-		originalFov = Camera.main.fieldOfView;
 		allBullets = new GameObject[bulletGroup.GetChildCount()];
 		int i = 0;
 		foreach(Transform child in bulletGroup)

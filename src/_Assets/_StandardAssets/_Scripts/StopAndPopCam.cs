@@ -81,10 +81,12 @@ public class StopAndPopCam : MonoBehaviour
                     ((StopAndPopPath) this.Dolly.GetComponent(typeof(StopAndPopPath))).triggerNext();
                 }
                 GGF.coverPressed = true;
+                StopAndPopCam.incover = true;
             }
             else
             {
                 GGF.coverPressed = false;
+                StopAndPopCam.incover = false;
             }
             if (StopAndPopCam.ccoverPressed)
             {
@@ -165,6 +167,7 @@ public class StopAndPopCam : MonoBehaviour
         StopAndPopCam.wcoverPressed = false;
         StopAndPopCam.qcoverPressed = false;
         GGF.coverPressed = false;
+        StopAndPopCam.incover = false;
     }
 
     public virtual void OnGUI()
