@@ -42,8 +42,9 @@ public static class GGF
 	public static int PlayerSpeed = 5;
 	public static bool coverPressed;
 	// the clip of the player's gun, the Gun on the main camera
-	public static int ClipSize { get { return Camera.main.GetComponent<Gun>().ClipSize; } }
-	public static int pbullets { get { return Camera.main.GetComponent<Gun>().Bullets; } set { Camera.main.GetComponent<Gun>().Bullets = value; } }
+	static Gun playerGun { get { return Camera.main.GetComponent<Gun>(); } }
+	public static int ClipSize { get { return playerGun.ClipSize; } }
+	public static int pbullets { get { return playerGun.Bullets; } set { playerGun.Bullets = value; } }
 	public static bool RelicArmed;
 	public static bool RELICFIRING;
 	public static bool UnlimitedAmmo;

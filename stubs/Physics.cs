@@ -72,7 +72,8 @@ namespace UnityEngine
 			if (explosionRadius > 0 && dist > explosionRadius) return;
 			float falloff = explosionRadius > 0 ? 1f - dist / explosionRadius : 1f;
 			Vector3 d = position - (explosionPosition - Vector3.up * upwardsModifier);
-			AddForce((d.magnitude > 1e-5f ? d / d.magnitude : Vector3.up) * explosionForce * falloff);
+			float length = d.magnitude;
+			AddForce((length > 1e-5f ? d / length : Vector3.up) * explosionForce * falloff);
 		}
 		public void Sleep() { asleep = true; v = Vector3.zero; }
 		public void WakeUp() { asleep = false; }
