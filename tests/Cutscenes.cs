@@ -45,6 +45,15 @@ public class Cutscenes
 	}
 
 	[Fact]
+	public void CutsceneThatLoadsNoLevelStaysOnItsLastScene()
+	{
+		Trace t = Host.Run("cutscenes/jump.scene");
+		Assert.Equal(103, t.Frame("[anim] Actors part"));
+		Assert.Equal(103, t.Frame("[audio] Main Camera reply"));
+		Assert.False(t.Has("[exception]"));
+	}
+
+	[Fact]
 	public void ProbeRunningOutGivesTheBadEndingScenesAndLines()
 	{
 		Trace t = Host.Run("cutscenes/probe-out.scene");

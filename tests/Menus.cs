@@ -84,6 +84,7 @@ public class Menus
 		Assert.Equal(8, t.Frame("[gui] bg | ss3"));
 		Assert.Equal(10, t.Frame("[gui] bg | ss2", 8));
 		Assert.Equal(11, t.Frame("[load] stage-04d"));
+		Assert.Equal(5, Host.Run("menus/stages-exit.scene", Prefs("Cheats=1\n")).Frame("[load] stage-01-exit-cutscene"));
 
 		t = death.Value;
 		int menu = t.Frame("[load] main-menu");
@@ -191,7 +192,8 @@ public class Menus
 		Assert.Equal(1, t.Frame("[gui] 0.98 |"));                       // bullet time sets in
 		Assert.Equal(15, t.Frame("[gui] 0.5 |"));
 		Assert.Equal(10, t.Frame("| 300 X 440 Y  | Current CheckPoint: 0 |"));
-		Assert.Equal(43, t.Frame("minutes:00  seconds:01"));            // half a second at half speed
+		Assert.Equal(1, t.Frame("minutes:00  seconds:00"));
+		Assert.False(t.Has("seconds:01"));                             // 0.78 s at half speed: whole seconds only
 		Assert.Contains("Mission=stage-001-opening", File.ReadAllText(prefs));
 		Assert.Equal(72, t.Frame("[load] intro"));
 		Assert.Equal(73, t.Frame("[show] Ads pos="));

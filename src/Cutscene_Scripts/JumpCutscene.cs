@@ -114,7 +114,7 @@ public class JumpCutscene : MonoBehaviour{
 					sec = 1;
 				}
 			}
-			else if (CurrentsceneCount < MaxSceneCount){
+			else if (CurrentsceneCount < MaxSceneCount - 1){
 				CurrentsceneCount ++;
 				triggered = false;
 				sec = 1;

@@ -20,7 +20,7 @@ public class ActionCutsceneTrigger : MonoBehaviour
 		
 		if (theCollision.gameObject.tag == "Player")
 		{
-			if (currentPass == 0)
+			if (StartOrEnd && currentPass == 0)
 			{
 				Debug.Log("In Action Cutscene Start!");
 				((ActionCutscene)MainCamera.GetComponent(typeof(ActionCutscene))).TriggerCutscene();

@@ -28,9 +28,10 @@ public class commandersubtitles : MonoBehaviour
         secs = startTime;
         innerArray = null;
         innerArray = (IList)dataPairs[CurrentCount];
-        if (secs.ToString() != innerArray[0].ToString())
+        while (CurrentCount < TotalCount - 1 && int.Parse(innerArray[0].ToString()) < secs)
         {
             CurrentCount++;
+            innerArray = (IList)dataPairs[CurrentCount];
         }
         Active = true;
     }

@@ -12,7 +12,7 @@ public class showTimeElapsed : MonoBehaviour{
 		if (activated){
 			timer += Time.deltaTime;
 			string temp = Mathf.Floor(timer / 60).ToString("00");
-			string temp2 = (timer % 60).ToString("00");
+			string temp2 = Mathf.Floor(timer % 60).ToString("00");
 			GetComponent<GUIText>().text = (("minutes:" + temp) + "  seconds:") + temp2;
 		}
 		else{

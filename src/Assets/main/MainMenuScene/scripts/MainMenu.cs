@@ -447,7 +447,7 @@ public class MainMenu : MonoBehaviour {
 					Time.timeScale = 1;
 					Application.LoadLevel("stage-01b-ligthmapped");
 				}
-				if (GUI.Button(new Rect(23,279,128,64), ib, TetherStyle)) {
+				if (GUI.Button(new Rect(23,364,128,64), ib, TetherStyle)) {
 					GetComponent<AudioSource>().PlayOneShot(menuClick);
 					GGF.gamePaused = false;
 					GGF.PlayerAlive = true;
