@@ -232,8 +232,8 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
                     yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_cnt_oc"].length);
                 }
                 this.myPosition = "stand";
-                this.oldCover = waypoint;
             }
+            this.oldCover = waypoint;
             UnityEngine.Vector3 relativePos = ((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position;
             UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position);
             ((UnityEngine.Component)this).transform.rotation = rotation;
@@ -522,7 +522,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         }
         if (this.myPosition == "crouch")
         {
-            if (this.waypointName == "WayPointCntC")
+            if (this.waypointName == "WayPointCntC" || this.waypointName == "WayPointCnt")
                 this.hurtAni = "stand_hurt_cnt";
             if (this.waypointName == "WayPointRtC")
                 this.hurtAni = "crouch_hurt_rt";
@@ -680,6 +680,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
     {
         yield return new UnityEngine.WaitForSeconds(3F);
         this.canSpawn = true;
+        this.checking = false;
     }
 
     public virtual void Update()

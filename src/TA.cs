@@ -120,8 +120,8 @@ public class AdvancedTerroristAI : MonoBehaviour {
 					yield return new WaitForSeconds (GetComponent<Animation>()["crouch_cnt_oc"].length);
 				}
 				myPosition = "stand";
-				oldCover = randNum;
 			}
+			oldCover = randNum;
 			
 			Quaternion targetRotation = Quaternion.LookRotation(TargetWaypoint.transform.position - transform.position);
 			transform.rotation = targetRotation;
@@ -364,7 +364,7 @@ public class AdvancedTerroristAI : MonoBehaviour {
 				}
 				if (waypointName == "WayPointCntC") {
 					GetComponent<Animation>().Play ("crouch_cnt_death_0" + rnddeath);
-					yield return new WaitForSeconds(GetComponent<Animation>()["crouch_lt_death_0" + rnddeath].length);
+					yield return new WaitForSeconds(GetComponent<Animation>()["crouch_cnt_death_0" + rnddeath].length);
 				}
 			}
 		}

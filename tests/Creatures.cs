@@ -58,6 +58,20 @@ public class Creatures
 	}
 
 	[Fact]
+	public void RunnerShotAtItsCoverAndStaticSoldierSentAtAnotherTargetRespawnRight()
+	{
+		// A runner shot just as it reaches its cover still dies, and the spawner sends it again.
+		Trace t = Host.Run("creatures/runner-cover.scene");
+		Assert.Equal(130, t.Frame("[anim] T1 standing_death_0"));
+		Assert.Equal(301, t.Frame("[log] Respawned", 52));
+		Assert.True(t.Has("totalenemies=0 SpawnPoints=[SP]"));
+		// A static soldier sent at the girl fires at her; sent again plainly, it faces the player.
+		t = Host.Run("creatures/static-alt.scene");
+		Assert.True(t.Has("[show] EB1 pos=(8.40, 0.00, 10.00) rot=(0.00, 90.00, 0.00)"));
+		Assert.True(t.Has("[show] Static pos=(0.00, 0.00, 10.00) rot=(0.00, 180.00, 0.00)"));
+	}
+
+	[Fact]
 	public void PopUpSoldiersWakePopUpFireAndDieToShots()
 	{
 		Trace t = Host.Run("creatures/popup.scene");
@@ -89,7 +103,7 @@ public class Creatures
 		Assert.Equal(110, t.Frame("[anim] Stat crouch_cnt_shooting"));
 		Assert.Equal(190, t.Frame("[show] Dolly pos=(0.00, 1.00, 4.00)"));   // halted at its stop
 		Assert.Equal(200, t.Frame("[anim] Turret hit"));
-		Assert.Equal(2, t.Count("[audio] Turret hit"));                     // 45 and 90 of 100 HP
+		Assert.Equal(3, t.Count("[audio] Turret hit"));                     // 45 and 90 of 100 HP, then 45 after the revival
 		Assert.Equal(250, t.Frame("[audio] Stat hit"));
 		Assert.Equal(250, t.Frame("[anim] Stat stand_cnt_death_0"));
 		Assert.Equal(260, t.Frame("[anim] Turret death"));
@@ -97,6 +111,9 @@ public class Creatures
 		Assert.Equal(260, t.Frame("[audio] Turret boom"));
 		Assert.Equal(300, t.Frame("stopwaypoint=\"002\""));                 // triggerNext: on to the next point
 		Assert.Equal(-1, t.Frame("[show] Dolly pos=(0.00, 1.00, 4.00)", 200));
+		Assert.Equal(313, t.Frame("[anim] Turret idle", 261));              // the enemy car trigger revives it
+		Assert.Equal(317, t.Frame("[anim] Turret hit", 261));               // with full HP: hurt, not dead again
+		Assert.Equal(1, t.Count("[anim] Turret death"));
 		Assert.Equal(320, t.Frame(Kills(2)));
 	}
 

@@ -160,8 +160,8 @@ public class TerroristAI : MonoBehaviour
 			yield return new WaitForSeconds(GetComponent<Animation>()["standing_to_crouch_rt"].length);
 			lookAtPlayer();
 			aiState = AIState.Shooting;
-			working = false;
 		}
+		working = false;
 	}
 
 	public virtual IEnumerator torsoShot()

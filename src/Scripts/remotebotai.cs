@@ -146,7 +146,7 @@ public class remotebotai : MonoBehaviour {
 	{
         isHurt = false;
        float waitforit = Random.Range(0,.2f);
-        int shoottype = Random.Range(1, 2);
+        int shoottype = Random.Range(1, 3);
         if (Alive) yield return new WaitForSeconds(waitforit);
 		if (shoottype == 1) {
 			GetComponent<Animation>().Play("fly_shooting");

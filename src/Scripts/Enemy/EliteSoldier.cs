@@ -81,7 +81,7 @@ public class EliteSoldier : MonoBehaviour
 	}
 }
 
-	public virtual IEnumerator isDying (  int hold  )
+	public virtual IEnumerator isDying (  float hold  )
 {
 	Alive = false;
 	canSpawn = false;
@@ -97,7 +97,7 @@ public class EliteSoldier : MonoBehaviour
 }
 
 	public virtual void  lookAtPlayer (){
-		Quaternion newRotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, 0 , playerBox.transform.position.z ) - transform.position);
+		Quaternion newRotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, transform.position.y , playerBox.transform.position.z ) - transform.position);
 		transform.rotation = newRotation;
 	}
 
@@ -111,7 +111,7 @@ public class EliteSoldier : MonoBehaviour
 			
 			int deathVar = UnityEngine.Random.Range(1, 4);
 			
-			StartCoroutine(isDying((int)GetComponent<Animation>()["stand_cnt_death_0" + deathVar].length));
+			StartCoroutine(isDying(GetComponent<Animation>()["stand_cnt_death_0" + deathVar].length));
 			GetComponent<Animation>().Play("stand_cnt_death_0" + deathVar);
 		}
     }
@@ -122,7 +122,7 @@ public class EliteSoldier : MonoBehaviour
 		if(Alive)
 		{
 			shooting = true;
-			int waitforit = UnityEngine.Random.Range(1, 2);
+			int waitforit = UnityEngine.Random.Range(1, 3);
 
 			yield return new WaitForSeconds(waitforit);
 		

@@ -223,8 +223,8 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 			 	 yield return new WaitForSeconds(GetComponent<Animation>()["crouch_cnt_oc"].length);  
 			 	}
 			  myPosition = "stand";
-			  oldCover = nextCoverPoint; 
 			}
+			oldCover = nextCoverPoint; 
 			
 			Vector3 difference = TargetWaypoint.transform.position - this.transform.position;
 			Quaternion rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
@@ -496,7 +496,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 		
 		if (myPosition == "crouch")
 		{
-			if (waypointName == "WayPointCntC") hurtAni = "crouch_cnt_tc";
+			if (waypointName == "WayPointCntC" || waypointName == "WayPointCnt") hurtAni = "crouch_cnt_tc";
 			if (waypointName == "WayPointRtC") hurtAni = "crouch_rt_tc";
 			if (waypointName == "WayPointLtC") hurtAni = "crouch_lt_tc";
 		}
@@ -583,7 +583,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 				if(waypointName == "WayPointCntC")
 				{
 					GetComponent<Animation>().Play("crouch_cnt_death_0" + rnddeath);
-					yield return new WaitForSeconds(GetComponent<Animation>()["crouch_lt_death_0" + rnddeath].length);
+					yield return new WaitForSeconds(GetComponent<Animation>()["crouch_cnt_death_0" + rnddeath].length);
 				}
 
 			}

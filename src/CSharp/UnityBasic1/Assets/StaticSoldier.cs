@@ -93,6 +93,7 @@ public class StaticSoldier : MonoBehaviour {
 		canSpawn=false;
 		//move me to spawn
 		transform.position = spawnPoint.transform.position;
+		MyTarget = playerBox;
 		
 		//rotatetowards target via its flatline plane a.k.a flat.
 		Vector3 flatVectorToTarget = playerBox.transform.position - transform.position;
@@ -124,11 +125,11 @@ public class StaticSoldier : MonoBehaviour {
 		transform.position = spawnPoint.transform.position;
 		
 		//target point player by default or specific target here;
-		playerBox = targetPoint;
+		MyTarget = targetPoint;
 		
 		
 		//rotatetowards target via its flatline plane a.k.a flat.
-		Vector3 flatVectorToTarget = playerBox.transform.position - transform.position;
+		Vector3 flatVectorToTarget = MyTarget.transform.position - transform.position;
 		flatVectorToTarget.y=0;
 		Quaternion rotp = Quaternion.LookRotation(flatVectorToTarget);
 		transform.rotation = rotp;
@@ -243,7 +244,7 @@ public class StaticSoldier : MonoBehaviour {
 	public virtual IEnumerator lookAtPlayer()
 	{		
 		//rotatetowards target via its flatline plane a.k.a flat.
-		Vector3 flatVectorToTarget = playerBox.transform.position - transform.position;
+		Vector3 flatVectorToTarget = MyTarget.transform.position - transform.position;
 		flatVectorToTarget.y=0;
 		Quaternion rotp = Quaternion.LookRotation(flatVectorToTarget);
 		transform.rotation = rotp;

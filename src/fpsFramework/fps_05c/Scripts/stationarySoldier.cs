@@ -57,7 +57,7 @@ for (int i = 0; i < numberofShots; i++)
 }      
 }   
 
-public IEnumerator isDying(int hold)
+public IEnumerator isDying(float hold)
 {
     Alive = false;
     canSpawn = false;
@@ -76,7 +76,7 @@ public void isDead()
 }
 
 public void lookAtPlayer() {
-    Quaternion rotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, 0, playerBox.transform.position.z) - transform.position);
+    Quaternion rotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, transform.position.y, playerBox.transform.position.z) - transform.position);
     transform.rotation = rotation;
 }
 
@@ -88,7 +88,7 @@ public void death(int type) {
         Alive=false;
         GetComponent<AudioSource>().PlayOneShot(hitSfx);
         int randomAnimation = Random.Range(1,4);
-        StartCoroutine(isDying((int)GetComponent<Animation>()["stand_cnt_death_0"+  randomAnimation].length));
+        StartCoroutine(isDying(GetComponent<Animation>()["stand_cnt_death_0"+  randomAnimation].length));
         GetComponent<Animation>().Play("stand_cnt_death_0" +  randomAnimation);
         
     }
@@ -105,7 +105,7 @@ public IEnumerator stopAndPop() {
      if (Alive) {
         shooting = true;
 
-        int waitforit = Random.Range(1, 2);
+        int waitforit = Random.Range(1, 3);
         yield return new WaitForSeconds(waitforit);
         myPosition = "crouch";
         deathOffset = 0;

@@ -114,6 +114,7 @@ public class turretSoldier : MonoBehaviour
     public virtual void Reset()
     {
         GetComponent<Animation>().Play("idle");
+        MyHP = HP;
         Alive = true;
         canSpawn = true;
         isHurt = false;
