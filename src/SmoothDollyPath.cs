@@ -14,7 +14,7 @@ public class SmoothDollyPath : MonoBehaviour {
 		
 		int i = 0;
 		foreach (Transform childPos in wayPointGroup) {
-			if(i < 6)
+			if(i < points.Length)
 			{	 
 		    	points[i] = childPos.gameObject.transform.position;
 		    	i++;
@@ -98,11 +98,11 @@ public class SmoothDollyPath : MonoBehaviour {
 	public virtual void OnDrawGizmos() {
 	    if(points.Length < 2) return;
 //pts
-	    Vector3 outVal = transform.TransformPoint(points[0]);
+	    Vector3 outVal = points[0];
 	    Vector3 hm;
 	    Gizmos.color = Color.white;
 	    for(int i = 1; i < points.Length; i++){
-	        hm = transform.TransformPoint(points[i]);
+	        hm = points[i];
 	        Gizmos.DrawLine(outVal, hm);
 	        outVal = hm;
 	    }
@@ -112,7 +112,7 @@ public class SmoothDollyPath : MonoBehaviour {
 	    outVal = points[0];
 	    for(int j = 0; j <= prec; j++){
 	        float ip = j/prec;
-	        hm = transform.TransformPoint(SmoothCurvePos(points, ip));
+	        hm = SmoothCurvePos(points, ip);
 	        Gizmos.DrawLine (outVal, hm);
 	        outVal = hm;
 	    }

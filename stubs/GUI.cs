@@ -64,6 +64,8 @@ namespace UnityEngine
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
 		static Matrix4x4 m = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
 		static bool used;
+		static object owner, hot;
+		static int controls;
 		static string focus;
 		internal static string typed;
 		public static Color color { get; set; } = Color.white;
@@ -73,6 +75,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			used = false;
+			if (Input.pressed || !Input.isHeld) hot = null;
 			StandIn.Player.gui.Clear();
 		}
 
@@ -84,9 +87,11 @@ namespace UnityEngine
 					if (t.enabled && !string.IsNullOrEmpty(t.text)) StandIn.Player.gui.Add(t.text);
 		}
 
-		// OnGUI starts afresh for each behaviour: no group, no tooltip, the full colour.
-		internal static void BeginBehaviour()
+		// OnGUI starts afresh for each behaviour: no group, no tooltip, the full colour, its controls counted from 0.
+		internal static void BeginBehaviour(object behaviour)
 		{
+			owner = behaviour;
+			controls = 0;
 			groups.Clear();
 			tooltip = "";
 			color = Color.white;
@@ -105,6 +110,11 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { if (color.a > 0) Show(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
+		public static void Label(Rect position, GUIContent content, GUIStyle style)
+		{
+			if (Under(position)) tooltip = content.tip ?? "";
+			Label(position, content.text);
+		}
 		public static void Box(Rect position, string text) { Label(position, text); }
 		public static void DrawTexture(Rect position, Texture image) { if (image && color.a > 0) Show(image.name); }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
@@ -121,13 +131,19 @@ namespace UnityEngine
 			used = true;
 			return true;
 		}
-		// True every frame that the button is held inside it.
-		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return Input.isHeld && Under(position); }
+		// True every frame that the button is held inside it, once it took the press: as the engine's hot
+		// control, the first control under a press takes it, and only that one answers till the release.
+		public static bool RepeatButton(Rect position, Texture image, GUIStyle style)
+		{
+			var id = (owner, controls++);
+			bool under = Under(position);
+			if (Input.pressed && !used && under) { used = true; hot = id; }
+			return Input.isHeld && under && id.Equals(hot);
+		}
 		public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style)
 		{
-			bool under = Under(position);
-			if (under) tooltip = content.tip ?? "";
-			return Input.isHeld && under;
+			if (Under(position)) tooltip = content.tip ?? "";
+			return RepeatButton(position, (Texture)null, style);
 		}
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)

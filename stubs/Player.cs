@@ -94,7 +94,7 @@ namespace StandIn
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.enabled && b.started && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
-					if (message == "OnGUI") GUI.BeginBehaviour();
+					if (message == "OnGUI") GUI.BeginBehaviour(b);
 					Send(b, message, null);
 				}
 		}

@@ -48,6 +48,8 @@ public class Rail
 		Assert.Contains("pos=(0.00, 0.00, 2.70)", At(t, 10, "Marker"));
 		Assert.Contains("pos=(0.97, 0.00, 8.43)", At(t, 25, "Marker"));
 		Assert.Contains("pos=(0.00, 0.00, 2.70)", At(t, 60, "Marker"));
+		// past six waypoints the marker rides on to the last one
+		Assert.Contains("pos=(0.00, 0.00, 75.20)", At(Host.Run("rail/smooth-long.scene"), 45, "Marker"));
 	}
 
 	[Fact]
@@ -75,14 +77,22 @@ public class Rail
 	}
 
 	[Fact]
+	public void TrapCoverButtonHeldTakesCoverAndHoldsFire()
+	{
+		Trace t = Host.Run("rail/cover-trap.scene");
+		Assert.Equal(31, t.Frame("| held"));
+		Assert.Contains("canfire=false", At(t, 40, "Main Camera"));
+	}
+
+	[Fact]
 	public void PathCoverHaltsTheDollyAndCoverCamLowersTheView()
 	{
 		Trace t = Host.Run("rail/cover-path.scene");
 		Assert.Contains("pos=(0.00, 0.50, 1.52)", At(t, 60, "Main Camera"));
 		Assert.Contains("pos=(0.00, 0.50, 1.52)", At(t, 80, "Main Camera"));
 		Assert.Contains("canfire=false", At(t, 80, "Main Camera"));
-		// the gun's clip of 3 is refilled in cover
-		Assert.Equal(26, t.Frame("[audio] Main Camera reload"));
+		// the gun's clip of 3 is refilled in cover, which comes 0.3 s after the press
+		Assert.Equal(42, t.Frame("[audio] Main Camera reload"));
 		Assert.Contains(" Bullets=10 ", At(t, 60, "Main Camera"));
 		Assert.Contains("pos=(0.00, 1.54, 4.64)", At(t, 120, "Main Camera"));
 	}

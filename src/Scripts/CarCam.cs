@@ -42,7 +42,7 @@ public class CarCam : MonoBehaviour
 	{
 		if (!GGF.gamePaused)
 		{
-		   	if (ccrect.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
+		   	if (Input.GetMouseButton(0) && ccrect.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
 		{
 		   lcoverPressed = true;
 			   
@@ -53,7 +53,7 @@ public class CarCam : MonoBehaviour
 			lcoverPressed = false;		
 		}
 			
-		   	if (cyrect.Contains(new Vector2(Input.mousePosition.x - Screen.width+128, Input.mousePosition.y)))
+		   	if (Input.GetMouseButton(0) && cyrect.Contains(new Vector2(Input.mousePosition.x - Screen.width+128, Input.mousePosition.y)))
 		{
 		   rcoverPressed = true;
 			

@@ -40,6 +40,8 @@ public class CoverCam : MonoBehaviour
 		{
 			if (Input.GetMouseButton(0))
 		{
+		  if (Input.GetMouseButtonDown(0))
+			  clickTime = Time.time;
    
 		  if (Time.time - clickTime > delay)
 		  {

@@ -36,8 +36,8 @@ using UnityEngine;
 		{
 			if(isActive ==true && GGF.dying ==false)
 				{
-					this.transform.LookAt(LookAtThis.position);
 					this.transform.rotation = DollyPosition.transform.rotation;
+					this.transform.LookAt(LookAtThis.position);
 					cpdistance = Vector3.Distance(this.transform.position, coverPoint.transform.position);
 					cdistance = Vector3.Distance(this.transform.position, centerPoint.transform.position);
 					

@@ -159,8 +159,8 @@ using UnityEngine;
 				
 				GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(grx, gry, 1));
 		
-				GUI.RepeatButton (new Rect (0.0f, GGF.nh - 100, 100, 128), new GUIContent ("l", "l"), TetherStyle);
-				GUI.RepeatButton (new Rect (GGF.nw -100, GGF.nh - 100, 100, 128), new GUIContent ("r", "r"), TetherStyle);
+				GUI.Label (new Rect (0.0f, GGF.nh - 100, 100, 128), new GUIContent ("l", "l"), TetherStyle);
+				GUI.Label (new Rect (GGF.nw -100, GGF.nh - 100, 100, 128), new GUIContent ("r", "r"), TetherStyle);
 				
 				hover = GUI.tooltip;
 				

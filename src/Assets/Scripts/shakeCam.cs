@@ -38,12 +38,12 @@ public class shakeCam : MonoBehaviour
 		bool resetit = true;
 		if(shake_i > 0)
         {
-            shakePoint.transform.position = shakePoint.transform.position + Random.insideUnitSphere * shake_intensity;
+            shakePoint.transform.position = originPosition + Random.insideUnitSphere * shake_i;
             shakePoint.transform.rotation = new Quaternion(
-                originRotation.x + Random.Range(-shake_intensity, shake_intensity) * 0.2f,
-                originRotation.y + Random.Range(-shake_intensity, shake_intensity) * 0.2f,
-                originRotation.z + Random.Range(-shake_intensity, shake_intensity) * 0.2f,
-                originRotation.w + Random.Range(-shake_intensity, shake_intensity) * 0.2f);
+                originRotation.x + Random.Range(-shake_i, shake_i) * 0.2f,
+                originRotation.y + Random.Range(-shake_i, shake_i) * 0.2f,
+                originRotation.z + Random.Range(-shake_i, shake_i) * 0.2f,
+                originRotation.w + Random.Range(-shake_i, shake_i) * 0.2f);
             shake_i -= shake_d;
         }
         else if (continious)
