@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Set pieces, hazards and destructibles (J46-J55), each run from a scene in scenes/sets.
@@ -28,8 +29,10 @@ public class SetPieces
 	{
 		Trace t = Host.Run("sets/puzzle.scene");
 		At(t, (5, "[render] Sparks on"), (55, "[audio] Puzzle screwup"), (60, "Condition 1 met"), (70, "[render] Green on"),
-			(125, "[audio] Puzzle correct"), (125, "[log] WayPointn"), (160, "[show] Elevator pos=(0.00, 0.00, -1.92)"));
+			(125, "[audio] Puzzle correct"), (125, "[log] WayPointn"), (160, "[show] Elevator pos=(0.00, 0.00, 1.92)"),
+			(30, "[audio] S1 end"), (90, "[audio] S1 end"));
 		Assert.Equal(1, t.Count("screwup"));
+		Assert.False(t.Has("Main end"));
 	}
 
 	[Fact]
@@ -40,6 +43,9 @@ public class SetPieces
 			(150, "rot=(0.00, 105.72, 0.00)"), (190, "[audio] Wave1 clear1"), (192, "[audio] Wave2 spawn2"),
 			(345, "[audio] Door open"), (345, "[log] WayPointn"), (345, "[anim] Girl run"), (345, "[audio] Main Camera r1"),
 			(400, "[show] Girl pos=(0.00, 0.00, 2.00)"));
+		// Once the door is open no wave starts again and the countdown leaves the screen.
+		Assert.Equal(2, t.Count("spawn1"));
+		Assert.DoesNotContain("Door Unlocking", t.Lines.Last(l => l.Contains("[gui]")));
 	}
 
 	[Fact]
@@ -73,7 +79,7 @@ public class SetPieces
 	{
 		Trace t = Host.Run("sets/switches.scene");
 		At(t, (11, "[audio] Belt belt"), (18, "[log] WayPointx"), (25, "[log] WayPointb"), (25, "[render] Platform on"),
-			(33, "[audio] Sign sign"), (41, "[render] L2 on"), (50, "Gate pos=(0.00, 48.08, 0.00)"), (50, "stopwaypoint=\"cw2a\""),
+			(33, "[audio] Sign sign"), (41, "[render] L2 on"), (50, "Gate pos=(0.00, 51.92, 0.00)"), (50, "stopwaypoint=\"cw2a\""),
 			(58, "[render] TV on"), (78, "[log] WayPointl"), (101, "[render] L3 on"), (160, "[render] L1 on"),
 			(211, "[anim] Belt off"), (250, "Gate pos=(0.00, 50.00, 0.00)"));
 		Assert.Equal(1, t.Count("Belt4 belt"));
@@ -92,7 +98,7 @@ public class SetPieces
 		Trace t = Host.Run("sets/hazards.scene");
 		At(t, (1, "[audio] Player hurt"), (20, "[audio] Tether boom"), (20, "[render] Beam off"), (20, "stomp"), (96, "stomp"),
 			(25, "[log] Spawning ja0"), (82, "[log] Spawning jb0"), (100, "Roller pos=(20.00, -17.52, 0.00)"), (101, "[render] Laser off"),
-			(150, "[show] Crate (none)"), (301, "[render] Laser on"), (302, "[audio] Player hurt"));
+			(150, "[show] Crate (none)"), (301, "[render] Laser on"), (302, "[audio] Player hurt"), (200, "[render] Beam on"));
 		Assert.False(t.Has("Spawning ja1"));
 	}
 

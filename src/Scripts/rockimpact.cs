@@ -20,13 +20,14 @@ public class rockimpact : MonoBehaviour {
 
 	public IEnumerator Explode2() {
 		yield return new WaitForSeconds(.5f);
+		particle.GetComponent<ParticleSystem>().enableEmission = false;
 	}
 	
 	public void Explode(Transform bulletPoint) {
 		transform.position = bulletPoint.position;
 		particle.GetComponent<ParticleSystem>().enableEmission = true;
 		explosionBillboard.GetComponent<ParticleEmitter>().Emit();	
-		particle.GetComponent<ParticleSystem>().enableEmission = false;
+		StartCoroutine(Explode2());
 
 		explosionGib.transform.position = bulletPoint.position;
 		explosionGib.gameObject.GetComponent<Gibs>().splat();

@@ -23,11 +23,12 @@ public class moveObject : MonoBehaviour
 	public Transform MaxDistance;
 	public bool movetoZero = true;
 	
-	private bool played;
+	private bool played = true;
 	
 	public virtual void Trigger() 
 	{
 		savedTime = Time.time;
+		played = false;
 		if(MoveDirection == "Up") moveto = MoveTo.Up;
 		else if (MoveDirection == "Down") moveto = MoveTo.Down;
 		else if (MoveDirection == "Left") moveto = MoveTo.Left;
@@ -80,9 +81,9 @@ public class moveObject : MonoBehaviour
 		if(lastSpawn <= MoveDistance)
 		{
 			if(dir)
-				transform.position = transform.position - (transform.up * MoveSpeed * Time.deltaTime);
-			else
 				transform.position = transform.position + (transform.up * MoveSpeed * Time.deltaTime);
+			else
+				transform.position = transform.position - (transform.up * MoveSpeed * Time.deltaTime);
 		}
 		else
 		{
@@ -111,9 +112,9 @@ public class moveObject : MonoBehaviour
 		if(lastSpawn <= MoveDistance)
 		{
 			if(dir)
-				transform.position = transform.position - (transform.forward * MoveSpeed * Time.deltaTime);
-			else
 				transform.position = transform.position + (transform.forward * MoveSpeed * Time.deltaTime);
+			else
+				transform.position = transform.position - (transform.forward * MoveSpeed * Time.deltaTime);
 		}
 		else
 		{

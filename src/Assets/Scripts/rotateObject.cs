@@ -28,7 +28,7 @@ public class rotateObject : MonoBehaviour
 	private bool rotating;
 	private float newAngle = 0;
 	
-	private bool played;
+	private bool played = true;
 	
 	public virtual IEnumerator RotateAngle(float angle, string direction)
 	{
@@ -83,6 +83,7 @@ public class rotateObject : MonoBehaviour
 	public virtual void Trigger() 
 	{
 		savedTime = Time.time;
+		played = false;
 		if(MoveDirection == "Up") rotateto = rotateTo.Up;
 		else if (MoveDirection == "Down") rotateto = rotateTo.Down;
 		else if (MoveDirection == "Left") rotateto = rotateTo.Left;
@@ -136,9 +137,9 @@ public class rotateObject : MonoBehaviour
 		if(lastSpawn <= MoveDistance)
 		{
 			if(dir)
-				transform.position = transform.position - (transform.up * MoveSpeed * Time.deltaTime);
-			else
 				transform.position = transform.position + (transform.up * MoveSpeed * Time.deltaTime);
+			else
+				transform.position = transform.position - (transform.up * MoveSpeed * Time.deltaTime);
 		}
 		else
 		{
@@ -167,9 +168,9 @@ public class rotateObject : MonoBehaviour
 		if(lastSpawn <= MoveDistance)
 		{
 			if(dir)
-				transform.position = transform.position - (transform.forward * MoveSpeed * Time.deltaTime);
-			else
 				transform.position = transform.position + (transform.forward * MoveSpeed * Time.deltaTime);
+			else
+				transform.position = transform.position - (transform.forward * MoveSpeed * Time.deltaTime);
 		}
 		else
 		{

@@ -48,7 +48,7 @@ public class FinalDoorSequence : MonoBehaviour
 	public virtual void  Update (){
 
 
-		if(triggered){
+		if(triggered && !finished){
 		Count();	
 		
 		
@@ -113,6 +113,7 @@ public class FinalDoorSequence : MonoBehaviour
 	
 	//make it so endo
 	public virtual void  DoEnd (){
+		finished = true;
 		GetComponent<AudioSource>().PlayOneShot (dooropenSfx);	
 		
 		((GirlAI)Girl.GetComponent(typeof(GirlAI))).Run();
@@ -131,7 +132,7 @@ public class FinalDoorSequence : MonoBehaviour
 	
 	
 	public virtual void  OnGUI (){
-				if(triggered){
+				if(triggered && !finished){
 					
 					var resol = Screen.width/GGF.nw;		//single aspect
 					var resolh = Screen.height/GGF.nh;

@@ -59,7 +59,7 @@ public class junkForConveyor : MonoBehaviour {
 			lastSpawn += 1 * Time.deltaTime;	//	needs updating every frame
 			if(lastSpawn >= spawnDelay)
 			{ //spawn if able
-				if(spawnCnt < jcnt-1)
+				if(spawnCnt < jcnt)
 				{
 					Debug.Log("Spawning " + Junk[spawnCnt]);
 					Spawn();

@@ -310,7 +310,7 @@ public class tramcontrolpanel : MonoBehaviour
 		if (!Updown)
 		{
 			GetComponent<Animation>().Play("ton");
-			yield return new WaitForSeconds(("ton").Length);
+			yield return new WaitForSeconds(GetComponent<Animation>()["ton"].length);
 			Updown = true;
 			trState = TrainState.DoNothing;
 			working = false;
@@ -319,7 +319,7 @@ public class tramcontrolpanel : MonoBehaviour
 		{
 			GetComponent<AudioSource>().PlayOneShot(leverSfx);
 			GetComponent<Animation>().Play("toff");
-			yield return new WaitForSeconds(("toff").Length);
+			yield return new WaitForSeconds(GetComponent<Animation>()["toff"].length);
 			Updown = false;
 			trState = TrainState.DoNothing;
 			working = false;

@@ -59,7 +59,7 @@ public class lightbulblerp : MonoBehaviour
 			else
 			{
 				on = true;
-				col4 = col2;
+				col4 = col3;
 			}
 			current = (int)UnityEngine.Random.Range(min, max);
 			timer = 0;

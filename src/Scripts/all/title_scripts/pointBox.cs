@@ -24,8 +24,9 @@ public class pointBox : MonoBehaviour
         if (theCollision.gameObject.tag == "Core")
         Hit = true;
     }
-    virtual public void OnTriggerExit()
+    virtual public void OnTriggerExit(Collider theCollision)
     {
+        if (theCollision.gameObject.tag == "Core")
         Hit = false;
     }
 }

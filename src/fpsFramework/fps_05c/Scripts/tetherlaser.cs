@@ -17,7 +17,7 @@ public class tetherlaser : MonoBehaviour {
 		for (int i = 0; i < SourceMeshes.Length; i++)
                 {
 			
-			SourceMeshes[i].gameObject.GetComponent<Renderer>().enabled = false;
+			SourceMeshes[i].gameObject.GetComponent<Renderer>().enabled = true;
 			SourceMeshes[i].GetComponent<Collider>().enabled = true;
 			
 				}

@@ -40,6 +40,7 @@ public class StompingBox : MonoBehaviour
 	{
 		if (DelayStart)
 		{
+			On = false;
 			StartCoroutine(Delay());
 		}
 		else

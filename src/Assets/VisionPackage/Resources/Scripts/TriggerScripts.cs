@@ -63,6 +63,7 @@ public class AmbientColorChanger : MonoBehaviour
 			Debug.Log("Change Color over time...");
 			if (!triggered)
 			{
+				currentLerpTime = 0;
 				triggered = true;
 			}
 		}
