@@ -29,6 +29,7 @@ public class FOVChanger : MonoBehaviour {
        
 	while (t<1f) {
 		t += Time.deltaTime/fadeTime;
+		currentFov = Camera.main.fieldOfView;
 		if(zoomInOrOut == true)
 		{	
 			if(currentFov <= NewPOV)

@@ -188,10 +188,10 @@ public class Menus
 	{
 		string prefs = Prefs("");
 		Trace t = Host.Run("menus/readouts.scene", prefs);
-		Assert.Equal(1, t.Frame("[gui] 0.98 |"));                       // bullet time sets in
-		Assert.Equal(15, t.Frame("[gui] 0.5 |"));
+		Assert.Equal(2, t.Frame("[gui] 0.98 |"));                       // bullet time sets in
+		Assert.Equal(26, t.Frame("[gui] 0.5 |"));                       // over its transition time, 0.5 s
 		Assert.Equal(10, t.Frame("| 300 X 440 Y  | Current CheckPoint: 0 |"));
-		Assert.Equal(43, t.Frame("minutes:00  seconds:01"));            // half a second at half speed
+		Assert.Equal(37, t.Frame("minutes:00  seconds:01"));            // half a second, slowed
 		Assert.Contains("Mission=stage-001-opening", File.ReadAllText(prefs));
 		Assert.Equal(72, t.Frame("[load] intro"));
 		Assert.Equal(73, t.Frame("[show] Ads pos="));

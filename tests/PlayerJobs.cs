@@ -76,6 +76,9 @@ public class PlayerJobs
 		Assert.Equal(158, t.Frame("[audio] ImpactManager splat0"));
 		Assert.Equal(158, t.Frame("[render] Blood0 on"));
 		Assert.Equal(158, t.Frame("[audio] Soldier ugh"));
+		// the blood shows where the bullet met the head, which stays in place
+		Assert.Equal(160, t.Frame("[show] head pos=(0.00, 0.00, 10.00)"));
+		Assert.Equal(160, t.Frame("[show] Blood0 pos=(0.00, 0.00, 8.00)"));
 		// the smoke stays where the bullet met the wall
 		Assert.Equal(200, t.Frame("[show] Smoke pos=(6.15, 0.00, 20.08)"));
 		Assert.Equal(230, t.Frame("[audio] Main Camera boom"));
@@ -121,6 +124,8 @@ public class PlayerJobs
 		Assert.Equal(110, t.Frame("[gui] clip1 | MG | 3 | CLIP x1"));
 		Assert.Equal(150, t.Frame("[audio] Meds ahh"));
 		Assert.Equal(150, t.Frame("[render] Meds off"));
+		// a respawning clip not yet taken stays put
+		Assert.Equal(20, t.Frame("[show] Spare pos=(50.00, 50.00, 50.00)"));
 		Assert.Equal(240, t.Frame("[gui] clip1 | Rocket | 1"));
 		Assert.Equal(300, t.Frame("stopwaypoint=\"p02\""));
 		// the launcher's rockets stay explosive: the soldier is blown apart

@@ -107,6 +107,7 @@ public class Rail
 		Assert.Contains("pos=(0.00, 0.00, 0.00)", At(t, 170, "ShakePoint"));
 		Assert.Contains("currentFOV=40", At(t, 245, "Main Camera"));
 		Assert.Contains("currentFOV=70", At(t, 330, "Main Camera"));
+		Assert.Contains("currentFOV=70 allowShooting=true", At(t, 360, "Main Camera"));
 	}
 
 	[Theory]

@@ -46,8 +46,8 @@ using System.Collections;
 
 			allowShooting = false;
 
-			if (fading)
-				yield break;
+			while (fading)
+				yield return null;
 			fading = true;
 			float t = 0;
 			while (t < 1.00f)

@@ -54,7 +54,7 @@ public class bulletScript : MonoBehaviour
 			RaycastHit hitInfo = default(RaycastHit);
 			if (Physics.Raycast(previousPosition, movementThisStep, out hitInfo, movementMagnitude, layerMask.value))
 			myRigidbody.position = hitInfo.point - (movementThisStep / movementMagnitude) * partialExtent;
-		myRigidbody.position = transform.position;
+		transform.position = myRigidbody.position;
 		hitPos = gameObject.transform;
 		hitPos.position =myRigidbody.position;
 		}
@@ -99,7 +99,7 @@ public class bulletScript : MonoBehaviour
 			if (theCollision.gameObject.name == "head" || theCollision.gameObject.name == "pelvis" || theCollision.gameObject.tag == "cadaver" )
 			{
 				var otherModel = theCollision.transform.root;
-				var myImpactObject = theCollision.transform;
+				var myImpactObject = transform;
 				myImpactObject.position = theCollision.contacts[0].point;
 				((impactManager)iManager.GetComponent(typeof(impactManager))).show(myImpactObject);
 				if (spatter != null)

@@ -38,7 +38,7 @@ public class impactManager : MonoBehaviour
 			bImpacts[currentImpact].transform.rotation = Quaternion.identity;
 			bImpacts[currentImpact].transform.LookAt(hitBox.transform);
 			((muzzleflash)bImpacts[currentImpact].GetComponent(typeof(muzzleflash))).fireOnce();
-			if (ImpactSfx != null)
+			if (ImpactSfx != null && currentImpact < ImpactSfx.Length)
 			{
 				GetComponent<AudioSource>().PlayOneShot(ImpactSfx[currentImpact]);
 			}

@@ -34,7 +34,6 @@ public class relicweapon : MonoBehaviour
 		while(t <= 1.0f)
 		{
 			t += (Time.realtimeSinceStartup - lastTick) * (1.0f / transitionTime);
-			t += Time.deltaTime * (1.0f / transitionTime);
 			
 			lastTick = Time.realtimeSinceStartup;
 			Time.timeScale = Mathf.Lerp(start, target, t);

@@ -419,7 +419,7 @@ public class Gun : MonoBehaviour
 				GUI.EndGroup();
 				GUI.Label(new Rect(GGF.nw - 44, 18, 100, 50), Bullets.ToString(), GunStyle);
 				GUI.Label(new Rect(GGF.nw - 120, 21, 100, 50), GunNames[currentWeapon], GunStyle);
-				if (b1.Contains(Event.current.mousePosition) && StopAndPopPath.WPtype != "n")
+				if (b1.Contains(Event.current.mousePosition) && Input.GetMouseButtonDown(0) && StopAndPopPath.WPtype != "n")
 				{
 					FireRelic();
 					GGF.RelicArmed = false;

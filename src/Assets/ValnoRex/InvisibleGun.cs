@@ -72,8 +72,8 @@ public class InvisibleGun : MonoBehaviour
 				a++;
 			}
 		}
-		ClipSize = a - 1;
-		Bullets = a - 1;
+		ClipSize = a;
+		Bullets = a;
 	}
 
 	public virtual IEnumerator Fade(float fadeTime, bool fin)

@@ -42,7 +42,7 @@ public class AmmoClip : MonoBehaviour{
 		else{
 			this.transform.Rotate(0, (20.0F * (Time.deltaTime * 8.0F)), 0);
 		}
-		if (respawn){
+		if (respawn && !isactive){
 			time += Time.deltaTime;
 			if (time > 15){
 				Respawn(this.gameObject.transform);

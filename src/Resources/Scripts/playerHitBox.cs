@@ -121,6 +121,9 @@ public class playerHitBox : MonoBehaviour{
 			GGF.PlayerHurt = false;
 			fading = false;
 		}
+		else{
+			GGF.PlayerHurt = false;
+		}
 	}
 
 	public virtual void InvincibleOn (){
@@ -153,6 +156,9 @@ public class playerHitBox : MonoBehaviour{
 				t += Time.deltaTime / 1.0F;
 				yield return null;
 			}
+		}
+		else{
+			yield break;
 		}
 		GGF.dying = true;
 		GGF.PlayerAlive = false;

@@ -54,8 +54,8 @@ public class pn : MonoBehaviour {
 				i++;
 			}
 		}
-		ClipSize = i-1;
-		Bullets = i-1;
+		ClipSize = i;
+		Bullets = i;
 	}
 	
 	
