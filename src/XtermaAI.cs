@@ -332,7 +332,6 @@ public class XtermaAI : MonoBehaviour {
 		
 		if(vulnerable){ //if hit while vulnerable
 			
-			GGF.TotalKills++;
 			if(!isHurt){
 				deathType = type;
 				isHurt = true;
@@ -353,6 +352,7 @@ public class XtermaAI : MonoBehaviour {
 		GGF.BossHealth--;
 		
 		if (HP <= 0){
+			GGF.TotalKills++;
 			explode();
 			yield break;
 		}
@@ -497,6 +497,7 @@ public class XtermaAI : MonoBehaviour {
 	public virtual void ActiveOnTrigger () {
 		WatchShip = true;
 		Alive = true;
+		HP = myHP; isHurt = false; vulnerable = false;
 		GGF.BossBattle = true;
 		if(CantMove)
 			(Dolly.GetComponent(typeof(StopAndPopPath))as StopAndPopPath).byPassLookAt(gameObject,true);

@@ -285,7 +285,8 @@ public class commanderCloneAI : MonoBehaviour {
 			paused = true;
 			working = false;
 		} else {
-			caiState = CAIState.NewCover;
+			if (Alive)
+				caiState = CAIState.NewCover;
 			paused = false;
 			working = false;
 		}

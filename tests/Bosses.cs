@@ -73,11 +73,12 @@ public class Bosses
 	{
 		Trace t = Host.Run("bosses/xterma8.scene");
 		Assert.True(t.Frame("[anim] Xterma peek") > 50);
-		Assert.Equal(4, t.Count("Xterma! HIT!"));
+		Assert.Equal(5, t.Count("Xterma! HIT!"));
 		Assert.Contains("BypassLookAt=true BypassLookPoint=Xterma", t.Lines.First(l => l.StartsWith("300 [show]")));
 		Assert.Equal(549, t.Frame("[audio] Gib splat"));
 		Assert.Contains("BypassLookAt=false", t.Lines.First(l => l.StartsWith("600 [show]")));
 		Assert.False(t.Has("[load]"));
+		Assert.Equal(700, t.Frame("Xterma! HIT!", 610));   // brought back by his trigger, he can be hit again
 	}
 
 	[Fact]
@@ -91,7 +92,7 @@ public class Bosses
 		Assert.True(t.Has("[anim] Commander oc_crouched_blind") && t.Has("[anim] Relic idle0"));
 		Assert.Contains("gunActive=true", t.Lines.First(l => l.StartsWith("1440 [show] Main Camera")));
 		// the shot while he is in cover (1200) does not count
-		Assert.Equal(new[] { 320, 691, 1012, 1685, 1906, 2127 }, Frames(t, "[anim] Commander hit_without_girl"));
+		Assert.Equal(new[] { 320, 691, 1012, 1735, 1956, 2177 }, Frames(t, "[anim] Commander hit_without_girl"));
 		Assert.True(t.Frame("[audio] Commander clear") > t.Frame("[anim] Commander death"));
 		Assert.EndsWith("[load] Stage-08-cutscene-002 (no scene)", t.Lines.Last());
 	}

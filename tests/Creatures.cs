@@ -112,7 +112,7 @@ public class Creatures
 		Assert.Equal(215, t.Frame("[render] H1 off"));
 		Assert.Equal(274, t.Frame("[render] H2 off"));   // not at 225, where it still reeled from the first
 		Assert.Equal(349, t.Frame("[render] H3 off"));
-		Assert.Equal(3, t.Count("[audio] LC hit"));
+		Assert.Equal(4, t.Count("[audio] LC hit"));   // three, then one after the no-hatch respawn (705)
 		Assert.Equal(349, t.Frame("[audio] Gib splat"));
 		Assert.Equal(349, t.Frame("[render] Mesh off"));
 		Assert.Equal(415, t.Frame("[render] Mesh on"));
@@ -120,5 +120,6 @@ public class Creatures
 		Assert.Equal(665, t.Frame("[audio] Spawner clear"));
 		Assert.Equal(665, t.Frame("[log] laser cleaners killed, spawning next track piece"));
 		Assert.True(t.Has("[show] Track pos=(0.00, 0.00, 2.72)"));
+		Assert.Equal(760, t.Frame("[audio] LC hit", 705));   // respawned with no hatch: its hitboxes work again
 	}
 }

@@ -24,6 +24,9 @@ public class Crowd
 			"[audio] Clone mg", "[audio] Gib splat");
 		Assert.True(t.Frame("State IsDead fired off", gibbed) > 0);
 		Assert.True(t.Frame("Commander AI Clone Spawned", gibbed) > gibbed);
+		// paused and resumed before its spawn (2, 3) and while dead (520, 521), it waits for its spawn
+		Assert.False(t.Has("[exception]"));
+		Assert.Equal(556, t.Frame("[anim] Clone strafe", gibbed));
 	}
 
 	[Fact]
@@ -47,6 +50,7 @@ public class Crowd
 			"[render] Model off", "[render] GibHead on", "Checkpoint Set To 2", "[show] Dolly");
 		Assert.Equal(1, t.Count("[audio] Spitter hurt"));
 		Assert.True(t.Has("stopwaypoint=\"002\""));
+		Assert.True(t.Has("[show] GibHead pos=(0.00, 2.00, 6.00)"));   // reset: the fallen head is back on its body
 	}
 
 	[Fact]

@@ -97,7 +97,8 @@ public class Waves
 	public void CadaverSwarmAttacksAndIsShotDown()
 	{
 		Trace t = Host.Run("waves/swarm.scene");
-		Assert.True(t.Frame("[anim] K1 attack0") > 0);
+		Assert.True(t.Frame("[anim] K1 sting") > 0);
+		Assert.False(t.Has("Something is in front"));   // nothing stands before K2 in its outer ring
 		Assert.True(t.Frame("[audio] Player ouch") > t.Frame("[audio] K2 spit"));
 		int bang = t.Frame("[audio] Main Camera bang");
 		int gibs = t.Frame("[audio] Gib splat");

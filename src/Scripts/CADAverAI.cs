@@ -304,7 +304,7 @@ public class CADAVERAI : MonoBehaviour
 	{
 		forwardpos = new Vector3(base.transform.position.x, base.transform.position.y + 1f, base.transform.position.z) + base.transform.forward * (float)2;
 		Debug.DrawLine(new Vector3(base.transform.position.x, base.transform.position.y + 0.5f, base.transform.position.z), forwardpos, Color.red);
-		if (!Physics.Linecast(new Vector3(base.transform.position.x, base.transform.position.y + 0.5f, base.transform.position.z), forwardpos))
+		if (Physics.Linecast(new Vector3(base.transform.position.x, base.transform.position.y + 0.5f, base.transform.position.z), forwardpos))
 		{
 			Debug.Log("I'm hitting something in front of me");
 			return true;

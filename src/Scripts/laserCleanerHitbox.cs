@@ -20,7 +20,7 @@ public class laserCleanerHitbox : MonoBehaviour
 
 	public virtual void disable()
 	{
-		gameObject.GetComponent<Renderer>().enabled = true;
+		gameObject.GetComponent<Renderer>().enabled = false;
 		triggered = true;
 	}
 

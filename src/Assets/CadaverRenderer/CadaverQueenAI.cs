@@ -273,7 +273,7 @@ public class CadaverQueenAI : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(delay);
 		((Gun)GameCamera.GetComponent(typeof(Gun))).ToggleOff();
-		yield return new WaitForSeconds(delay);
+		yield return new WaitForSeconds(waitUntil);
 		((Gun)GameCamera.GetComponent(typeof(Gun))).ToggleOn();
 	}
 

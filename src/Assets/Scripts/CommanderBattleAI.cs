@@ -408,6 +408,7 @@ public class CommanderBattleAI : MonoBehaviour {
 
             yield return null;
         }
+        GetComponent<Animation>().Play("shooting_stun");
         if(GameCamera.GetComponent<StopAndPopCam>().inCover()==false)StartCoroutine(disableGun(0.2f,1.5f));
         StartCoroutine(shake(0.8f));
         while (GetComponent<Animation>().IsPlaying("shooting_stun")) {

@@ -28,7 +28,7 @@ public class FireSpitter : MonoBehaviour
 	public float shootDelay = 0.2f;
 	public float shotSpacing = 0.1f;
 	public int numberOfShots = 3;
-	public Transform headPos;
+	public Vector3 headPos;
 	public GameObject GameDolly;
 	private float vdistance;
 	public GameObject ModelMesh;
@@ -43,7 +43,7 @@ public class FireSpitter : MonoBehaviour
 		GibHead.gameObject.GetComponent<Collider>().enabled = false;
 		GibHead.gameObject.GetComponent<Renderer>().enabled = false;
 		GibHead.GetComponent<Rigidbody>().isKinematic = true;
-		headPos = GibHead.gameObject.transform;
+		headPos = GibHead.gameObject.transform.localPosition;
 		GibBody.gameObject.GetComponent<Renderer>().enabled = false;
 		GameDolly = GameObject.FindGameObjectWithTag("Dolly");
 		thePlayer = GameObject.FindWithTag("MainCamera");
@@ -66,7 +66,7 @@ public class FireSpitter : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator isDying(int hold)
+	public virtual IEnumerator isDying(float hold)
 	{
 		if(explosionFlash != null)
 		{
@@ -102,7 +102,7 @@ public class FireSpitter : MonoBehaviour
 	public virtual void Reset()
 	{
 		GibHead.gameObject.GetComponent<Collider>().enabled = false;
-		GibHead.transform.position = headPos.position;
+		GibHead.transform.localPosition = headPos;
 		GibHead.gameObject.GetComponent<Renderer>().enabled = false;
 		GibHead.GetComponent<Rigidbody>().isKinematic = true;
 		GibHead.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -129,7 +129,7 @@ public class FireSpitter : MonoBehaviour
 			{
 				GetComponent<AudioSource>().PlayOneShot(DeathSfx);
 				Alive = false;
-				StartCoroutine_Auto(isDying((int)a));
+				StartCoroutine_Auto(isDying(a));
 			}
 		}
 		else

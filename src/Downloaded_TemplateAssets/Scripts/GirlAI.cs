@@ -55,8 +55,10 @@ public class GirlAI : MonoBehaviour
 		
 		
 		Vector3 Direction = TargetWaypoint.transform.position - transform.position;		//find my heading
+		if(Direction != Vector3.zero){		//landed on it: keep my heading
 		Quaternion newRotation = Quaternion.LookRotation(TargetWaypoint.transform.position  - transform.position);		//find the reletive 
 		transform.rotation = newRotation;		//turn and travel
+		}
 		
 		}else {
 		

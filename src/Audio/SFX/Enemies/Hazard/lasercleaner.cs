@@ -87,7 +87,10 @@ public class lasercleaner : MonoBehaviour {
 
 	public virtual void justSpawn() {
 		vulnerable = false;
+		isHurt = false;
 		for (int i=0; i<MeshObjects.Length; i++) MeshObjects[i].GetComponent<Renderer>().enabled = true;
+		for (int i=0; i<HitBoxes.Length; i++) ((laserCleanerHitbox)HitBoxes[i].GetComponent(typeof(laserCleanerHitbox))).reset();
+		HP = myHp;
 		Alive = true;
 		canSpawn = false;
 		if (SpawnPoint) transform.position = SpawnPoint.transform.position;
