@@ -147,7 +147,7 @@ public class Menus
 		Assert.Equal(90, t.Frame("[ad] no video ad"));
 		Assert.Equal(90, t.Frame("| ad1"));
 		Assert.Equal(240, t.Frame("[load] stage-03a"));
-		Assert.Equal(241, t.Frame("[gui] clip | mg | 0 | UNLIMITED"));
+		Assert.Equal(241, t.Frame("[gui] clip | mg | 1 | UNLIMITED"));
 	}
 
 	[Fact]

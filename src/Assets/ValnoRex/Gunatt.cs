@@ -180,8 +180,8 @@ public class Gun : MonoBehaviour
 					a++;
 				}
 			}
-			ClipSize = a - 1;
-			Bullets = a - 1;
+			ClipSize = a;
+			Bullets = a;
 			currentWeapon = Weapon;
 			GetComponent<AudioSource>().PlayOneShot(ReloadSfxs[currentWeapon]);
 		}
@@ -209,8 +209,8 @@ public class Gun : MonoBehaviour
 				a++;
 			}
 		}
-		ClipSize = a - 1;
-		Bullets = a - 1;
+		ClipSize = a;
+		Bullets = a;
 		currentWeapon = Weapon;
 		GetComponent<AudioSource>().PlayOneShot(ReloadSfxs[currentWeapon]);
 		StartCoroutine_Auto(Fade(0.3f, false));
