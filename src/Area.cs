@@ -48,9 +48,8 @@ public class AreaRenderSwitch : MonoBehaviour {
 						AllObjects[i] = myrenderer.gameObject;
 						i +=1;
 					}
-					
-					i2 +=1;
 				}
+				i2 +=1;
 			}
 
 		} 

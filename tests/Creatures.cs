@@ -55,6 +55,10 @@ public class Creatures
 		Assert.Equal(640, t.Frame("[audio] T1 hit", 151));        // torso shot
 		Assert.Equal(2, t.Count("[log] Respawned"));
 		Assert.True(t.Has("totalenemies=0 SpawnPoints=[SP] WayPoints=[WP] redT=[T1] spawnactive=false"));
+
+		t = Host.Run("creatures/runners-spent.scene");
+		Assert.Equal(1, t.Count("[log] Respawned"));
+		Assert.True(t.Has("totalenemies=0 SpawnPoints=[SP;SP] WayPoints=[WP;WP] redT=[T1;T2] spawnactive=false"));
 	}
 
 	[Fact]
@@ -120,5 +124,10 @@ public class Creatures
 		Assert.Equal(665, t.Frame("[audio] Spawner clear"));
 		Assert.Equal(665, t.Frame("[log] laser cleaners killed, spawning next track piece"));
 		Assert.True(t.Has("[show] Track pos=(0.00, 0.00, 2.72)"));
+
+		t = Host.Run("creatures/lasers-one-point.scene");
+		Assert.Equal(13, t.Frame("[audio] L1 wake"));
+		Assert.Equal(19, t.Frame("[audio] L2 wake"));
+		Assert.True(t.Has("[show] L2 pos=(0.00, 0.00, 10.00)"));
 	}
 }

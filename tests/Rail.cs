@@ -75,6 +75,14 @@ public class Rail
 	}
 
 	[Fact]
+	public void CarRidesToTheLastWaypointOfItsRail()
+	{
+		Trace t = Host.Run("rail/end-of-car-rail.scene");
+		Assert.Contains("pos=(0.00, 0.00, 2.00)", At(t, 60, "Dolly"));
+		Assert.False(t.Has("[exception]"));
+	}
+
+	[Fact]
 	public void PathCoverHaltsTheDollyAndCoverCamLowersTheView()
 	{
 		Trace t = Host.Run("rail/cover-path.scene");

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -14,6 +15,20 @@ public class Waves
 		Assert.Equal(clear, t.Frame("[log] WayPoints"));
 		Assert.Equal(clear + 1, t.Frame("Current CheckPoint: " + checkPoint));
 		Assert.True(t.Has(" | Good Ending | 0 | " + killsAndHeadShots + " | Current"));
+	}
+
+	// The scene with parts of its text changed (from, to, from, to ...), run from a file of its own.
+	static Trace Changed(string scene, params string[] swaps)
+	{
+		string text = File.ReadAllText(Host.Scene(scene));
+		for (int i = 0; i < swaps.Length; i += 2)
+		{
+			Assert.Contains(swaps[i], text);
+			text = text.Replace(swaps[i], swaps[i + 1]);
+		}
+		string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".scene");
+		File.WriteAllText(file, text);
+		return Host.Run(file);
 	}
 
 	[Fact]
@@ -61,6 +76,22 @@ public class Waves
 		Assert.Equal(limit, t.Frame("[log] WayPoints"));
 		Assert.Equal(limit + 1, t.Frame("Current CheckPoint: 4"));
 		Assert.False(t.Has("Spawner clear"));
+
+		// one soldier in the wave, shot and laid down just before the time limit: the limit ends the
+		// wave and none comes back after it
+		t = Changed("waves/tether.scene", "totalBattlet=6", "totalBattlet=4",
+			"DynamicEnemy2=B1;B2 dynamicCoverPoints2=B1Cover;B2Cover dynamicSpawnPoints2=P1;P2",
+			"DynamicEnemy2=B1 dynamicCoverPoints2=B1Cover dynamicSpawnPoints2=P1");
+		limit = t.Frame("[log] WayPoints");
+		Assert.True(limit > t.Frame("[log] Im Dead") && limit > 0);
+		Assert.Equal(-1, t.Frame("[anim] B1 run", limit));
+
+		// the rail passes the trigger, turns and comes back into it during the spawn delay: one spawn
+		t = Changed("waves/tether.scene", "001c parent=Rail pos=0,0,2\nobject 002s parent=Rail pos=0,0,4",
+			"001 parent=Rail pos=0,0,4\nobject 002c parent=Rail pos=0,0,2", "NextCheckPoint=4", "NextCheckPoint=4 DelayStaticSpawnsBy=2");
+		Assert.Equal(115, t.Frame("[audio] Spawner spawn"));
+		Assert.Equal(1, t.Count("[audio] Spawner spawn"));
+		Assert.Equal(1, t.Count("[anim] B1 run"));
 	}
 
 	[Fact]
@@ -89,6 +120,16 @@ public class Waves
 		Assert.Equal(4, clanks.Length);
 		int last = t.Frame("[log] remote bot DIE()");
 		Assert.Equal(clanks[3], last);
+		Assert.Equal(last + 1, t.Frame("[anim] R2 death1"));
+		Cleared(t, last, 6, "2 | 0");
+
+		// R2 as the wave's static bot: it is sent in too, and falls the same way
+		t = Changed("waves/bots.scene", "totalStatic=0 totalDynamic=2 StaticEnemy= StaticSpawns=None",
+			"totalStatic=1 totalDynamic=1 StaticEnemy=R2 StaticSpawns=DSpawns StaticPoints=R2Cover",
+			"DynamicEnemy=R1;R2 DynamicPoints=R1Cover;R2Cover", "DynamicEnemy=R1 DynamicPoints=R1Cover");
+		Assert.Equal(t.Frame("[audio] Spawner spawn"), t.Frame("[anim] R2 cnt_ic"));
+		Assert.Equal(4, t.Count("[audio] R2 clank"));
+		last = t.Frame("[log] remote bot DIE()");
 		Assert.Equal(last + 1, t.Frame("[anim] R2 death1"));
 		Cleared(t, last, 6, "2 | 0");
 	}

@@ -120,7 +120,7 @@ public class RedSpawner : MonoBehaviour
 		{
 			for (int i = 0; i < redT.Length; ++i)
 			{
-				if (!((TerroristAI)redT[i].GetComponent(typeof(TerroristAI))).isAlive() && ((TerroristAI)redT[i].GetComponent(typeof(TerroristAI))).canISpawn())
+				if (!((TerroristAI)redT[i].GetComponent(typeof(TerroristAI))).isAlive() && ((TerroristAI)redT[i].GetComponent(typeof(TerroristAI))).canISpawn() && totalenemies != 0)
 				{
 					totalenemies--;
 					((TerroristAI)redT[i].GetComponent(typeof(TerroristAI))).reSpawn(SpawnPoints[i], WayPoints[i], 1, 1);

@@ -97,7 +97,7 @@ public class moveCarJavascript : MonoBehaviour
 				currentPoint = wayPointGroup.GetChildCount();
 				return;
 			}
-			rotation = Quaternion.LookRotation(movetoPoints[currentPoint + 1].transform.position - transform.position);
+			rotation = Quaternion.LookRotation(movetoPoints[Math.Min(currentPoint + 1, movetoPoints.Length - 1)].transform.position - transform.position);
 			TargetWaypoint = movetoPoints[currentPoint].transform;
 			stopwaypoint = movetoPoints[currentPoint].name;
 			direction = TargetWaypoint.transform.position - transform.position;

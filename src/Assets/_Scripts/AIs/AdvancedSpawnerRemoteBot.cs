@@ -59,6 +59,7 @@ public class AdvancedSpawnerRemoteBot : MonoBehaviour
 
                     this.totalStatic -= 1;
                     inPlayS += 1;
+                    ((remotebotai)StaticEnemy[i].GetComponent(typeof(remotebotai))).reSpawn((this.StaticPoints[i]), staticSpawnPoints[this.CurrentStaticSpawn].transform, 1, 1);
                     Debug.Log("Stationary Enemy Spawned");
                     Debug.Log("Sationary Enemies Left to Spawn " 
                         + this.totalStatic.ToString());
@@ -152,7 +153,11 @@ public class AdvancedSpawnerRemoteBot : MonoBehaviour
 
     public virtual void Countdown()
     {
-        if (!(this.isActive)) CancelInvoke("Countdown");
+        if (!(this.isActive))
+        {
+            CancelInvoke("Countdown");
+            return;
+        }
 	if ((this.seconds -= 1) <= 0)
 	{
 		this.SpawnStatic();

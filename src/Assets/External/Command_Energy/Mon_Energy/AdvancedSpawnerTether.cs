@@ -444,7 +444,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
             }
         }
 
-        if (totaltime >= totalBattlet)
+        if (totaltime >= totalBattlet && isActive)
         {
             Kill();
             GGF.CheckPoint = NextCheckPoint;
@@ -459,7 +459,10 @@ public class AdvancedSpawnerTether : MonoBehaviour
     public virtual void Countdown()
     {
         if (!isActive)
+        {
             CancelInvoke("Countdown");
+            return;
+        }
         seconds--;
 
         if (seconds <= 0)
@@ -614,6 +617,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
         {
             if (!triggered)
             {
+                triggered = true;
                 yield return new WaitForSeconds(DelayStaticSpawnsBy);
                 int rnd = UnityEngine.Random.Range(0, spawnSfx.Length);
                 GetComponent<AudioSource>().PlayOneShot(spawnSfx[rnd]);
@@ -621,8 +625,6 @@ public class AdvancedSpawnerTether : MonoBehaviour
                 reStartEnemies();
                 InvokeRepeating("Countdown", 0, 1);
             }
-
-            triggered = true;
         }
     }
 

@@ -75,7 +75,7 @@ public class LaserCleanerSpawner : MonoBehaviour {
 					if(totalStatic != 0 && CurrentStaticSpawn == SpawnPoints.Length) {
 						CurrentStaticSpawn = 0;
 					}
-					((lasercleaner)Cleaners[i].GetComponent(typeof(lasercleaner))).ReSpawnAtPoint(SpawnPoints[i].transform);
+					((lasercleaner)Cleaners[i].GetComponent(typeof(lasercleaner))).ReSpawnAtPoint(SpawnPoints[CurrentStaticSpawn].transform);
 					yield return new WaitForSeconds(spawnPause);
 					CurrentStaticSpawn++;
 					inPlayS++;

@@ -65,6 +65,7 @@ using System.Collections;
    		
    		if (!switchBack)
    		{
+   		 switchBack = true;
    		 if (TriggerItem)//play moveObject on first Item
 	  		((moveObject)TriggerItem.gameObject.GetComponent(typeof(moveObject))).Trigger();
 	  		if (TriggerItem2)//play moveObject on optional 2nd Item if one is set in the Inspector.
@@ -85,6 +86,5 @@ using System.Collections;
 			yield return new WaitForSeconds(GetComponent<Animation>()["turnoff"].length);
 			}
         }
-      	switchBack = true;
   }
      }
