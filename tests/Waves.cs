@@ -48,6 +48,14 @@ public class Waves
 		int body = t.Frame("[anim] T2 stand_cnt_death_0");
 		Assert.True(body > bang2);
 		Cleared(t, body, 2, "2 | 1");
+
+		// the wave's time limit runs out: the rail moves on to the next cover stop once, and stays there
+		t = Changed("waves/terrorists.scene", "NextCheckPoint=2", "NextCheckPoint=2 totalBattlet=4",
+			"object 002s parent=Rail pos=0,0,4", "object 002s parent=Rail pos=0,0,4\nobject 003c parent=Rail pos=0,0,4.5\nobject 004s parent=Rail pos=0,0,8",
+			"ModelPosition=T2 ", "ModelPosition=T2 Gib=Gib ", "object T2Flash", "object Gib\ncomponent AudioSource\ncomponent Gibs gibContainer=Gib SplatSfx=splat\nobject T2Flash",
+			"at 440", "at 438 show Dolly\nat 440");
+		Assert.Contains("pos=(0.00, 0.00, 4.50)", t.Lines.First(l => l.StartsWith("438 [show] Dolly")));
+		Assert.False(t.Has("[exception]"));
 	}
 
 	[Fact]

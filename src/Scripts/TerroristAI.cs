@@ -157,7 +157,7 @@ public class TerroristAI : MonoBehaviour
 		if (CoverType == 1 && Alive)
 		{
 			GetComponent<Animation>().Play("standing_to_crouched_cnt");
-			yield return new WaitForSeconds(GetComponent<Animation>()["standing_to_crouch_rt"].length);
+			yield return new WaitForSeconds(GetComponent<Animation>()["standing_to_crouched_cnt"].length);
 			lookAtPlayer();
 			aiState = AIState.Shooting;
 		}

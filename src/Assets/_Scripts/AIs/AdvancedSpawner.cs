@@ -144,7 +144,7 @@ public class AdvancedSpawner : MonoBehaviour
             ((StopAndPopPath)this.Dolly.GetComponent(typeof(StopAndPopPath))).triggerNext();
         }
 
-	if (this.totaltime >= this.totalBattlet)
+	if (this.totaltime >= this.totalBattlet && this.isActive)
 	{
 		Kill();
             GGF.CheckPoint = this.NextCheckPoint;
@@ -170,7 +170,11 @@ public class AdvancedSpawner : MonoBehaviour
 
     public virtual void Countdown()
     {
-        if (!(this.isActive)) CancelInvoke("Countdown");
+        if (!(this.isActive))
+        {
+            CancelInvoke("Countdown");
+            return;
+        }
         if ((this.seconds -= 1) <= 0)
         {
 		this.totaltime += 1;
