@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class qr : MonoBehaviour
+public class TitleExplosions : MonoBehaviour
 {
 
 

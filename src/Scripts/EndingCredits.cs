@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class b : MonoBehaviour
+public class EndingCredits : MonoBehaviour
 {
 	public string[]tetx;
 	public float off;
