@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class nx : MonoBehaviour {
+public class changeCamSpeed : MonoBehaviour {
 	
 	public virtual void Start () {
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class qh : MonoBehaviour {
+public class BlinkingHazard : MonoBehaviour {
 
 	public bool isActive = true;
 	public int OnFrom = 3;
