@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class ps : MonoBehaviour {
+public class Piston : MonoBehaviour {
 	public int MaxDistance = 45;
 	private int currentDistance;
 	public int speed = 2;

@@ -5,7 +5,7 @@ using System.Collections;
 //	Simple Weapon Code
 //  ------------------------------------------------------------------
 [System.Serializable]
-public class pn : MonoBehaviour {
+public class SimpleGun : MonoBehaviour {
 	public string GunName;
 	public GameObject[] allBullets;			// contains all bullets loaded
 	public Transform bulletGroup;
