@@ -17,7 +17,7 @@ public class xbee_hitbox : MonoBehaviour
     {
         if (theCollision.gameObject.tag == "PBullet" || theCollision.gameObject.tag == "Player" ||
             theCollision.gameObject.tag == "EXPLODER")
-            ((xBEEAI)((Component)obj).gameObject.GetComponent(typeof(xBEEAI))).explode();
+            ((xBEEAI)obj.gameObject.GetComponent(typeof(xBEEAI))).explode();
     }
 
     public virtual void Main()

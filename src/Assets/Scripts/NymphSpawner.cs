@@ -216,17 +216,17 @@ public class RedTerrorist : MonoBehaviour
 	{
 		cover = covertype;
 		mytarget = openPoint;
-		Vector3 dir = ((Component)openPoint).transform.position - transform.position;
-		transform.rotation = Quaternion.LookRotation(((Component)openPoint).transform.position - ((Component)myposition).transform.position);
+		Vector3 dir = openPoint.transform.position - transform.position;
+		transform.rotation = Quaternion.LookRotation(openPoint.transform.position - myposition.transform.position);
 		if (runorstrafe == 1)
 		{
-			((Animation)GetComponent<Animation>()).Play("run");
+			GetComponent<Animation>().Play("run");
 			move = true;
 		}
 		else
 		{
 			lookAtPlayer();
-			((Animation)GetComponent<Animation>()).Play("strafe");
+			GetComponent<Animation>().Play("strafe");
 			move = true;
 		}
 	}
@@ -247,8 +247,8 @@ public class RedTerrorist : MonoBehaviour
 			move = false;
 			int rnddeath = Random.Range(1, 4);
 			string ani = "standing_death_0" + rnddeath;
-			((Animation)GetComponent<Animation>()).Play("standing_death_0" + rnddeath);
-			yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["standing_death_0" + rnddeath].length);
+			GetComponent<Animation>().Play("standing_death_0" + rnddeath);
+			yield return new WaitForSeconds(GetComponent<Animation>()["standing_death_0" + rnddeath].length);
 			CanSpawn = true;
 		}
 	}
@@ -263,8 +263,8 @@ public class RedTerrorist : MonoBehaviour
 			Alive = false;
 			int rnddeath = Random.Range(1, 4);
 			string ani = "standing_death_0" + rnddeath;
-			((Animation)GetComponent<Animation>()).Play("standing_death_0" + rnddeath);
-			yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["standing_death_0" + rnddeath].length);
+			GetComponent<Animation>().Play("standing_death_0" + rnddeath);
+			yield return new WaitForSeconds(GetComponent<Animation>()["standing_death_0" + rnddeath].length);
 			CanSpawn = true;
 		}
 	}
@@ -283,19 +283,19 @@ public class RedTerrorist : MonoBehaviour
 			{
 				//crouching
 				yield return new WaitForSeconds(waitforit);
-				((Animation)GetComponent<Animation>()).Play("crouched_to_standing_cnt");
-				yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["crouched_to_standing_cnt"].length);
+				GetComponent<Animation>().Play("crouched_to_standing_cnt");
+				yield return new WaitForSeconds(GetComponent<Animation>()["crouched_to_standing_cnt"].length);
 				if (Alive)
 				{
 					//shooting
-					((Animation)GetComponent<Animation>()).Play("standing_shoot_cnt");
-					yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["standing_shoot_cnt"].length);
+					GetComponent<Animation>().Play("standing_shoot_cnt");
+					yield return new WaitForSeconds(GetComponent<Animation>()["standing_shoot_cnt"].length);
 				}
 				if (Alive)
 				{
 					//crouching again.
-					((Animation)GetComponent<Animation>()).Play("standing_to_crouched_cnt");
-					yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["standing_to_crouched_cnt"].length);
+					GetComponent<Animation>().Play("standing_to_crouched_cnt");
+					yield return new WaitForSeconds(GetComponent<Animation>()["standing_to_crouched_cnt"].length);
 				}
 			}
 		}
@@ -310,8 +310,8 @@ public class RedTerrorist : MonoBehaviour
 			if (cover == 1)
 			{
 				//crouching
-				((Animation)GetComponent<Animation>()).Play("standing_to_crouched_cnt");
-				yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["standing_to_crouch_rt"].length);
+				GetComponent<Animation>().Play("standing_to_crouched_cnt");
+				yield return new WaitForSeconds(GetComponent<Animation>()["standing_to_crouch_rt"].length);
 				lookAtPlayer();
 				Debug.Log("Look at player while in cover..");
 				shooting = true;
@@ -321,7 +321,7 @@ public class RedTerrorist : MonoBehaviour
 
 	public virtual void resetEnemy()
 	{
-		((Animation)GetComponent<Animation>()).Play("idle");
+		GetComponent<Animation>().Play("idle");
 		Alive = true;
 	}
 
@@ -490,7 +490,7 @@ public class RocketSoldier : MonoBehaviour
 	{
 		Alive = true;
 		myPosition = "crouch";
-		((Animation)GetComponent<Animation>()).Play("rs_ic_cnt_crch");
+		GetComponent<Animation>().Play("rs_ic_cnt_crch");
 		shooting = false;
 		canSpawn = false;
 		transform.position = spawnPoint.transform.position;
@@ -502,7 +502,7 @@ public class RocketSoldier : MonoBehaviour
 	{
 		if (Alive)
 		{
-			((AudioSource)GetComponent<AudioSource>()).PlayOneShot(mgSfx);
+			GetComponent<AudioSource>().PlayOneShot(mgSfx);
 			yield return new WaitForSeconds(iniDelay);
 			for (int x = 0; x < numberofShots; ++x)
 			{
@@ -526,15 +526,15 @@ public class RocketSoldier : MonoBehaviour
 			int rndsfx = Random.Range(0, 3);
 			if (rndsfx == 1)
 			{
-				((AudioSource)GetComponent<AudioSource>()).PlayOneShot(hitSfx1);
+				GetComponent<AudioSource>().PlayOneShot(hitSfx1);
 			}
 			else if (rndsfx == 2)
 			{
-				((AudioSource)GetComponent<AudioSource>()).PlayOneShot(hitSfx2);
+				GetComponent<AudioSource>().PlayOneShot(hitSfx2);
 			}
 			else
 			{
-				((AudioSource)GetComponent<AudioSource>()).PlayOneShot(hitSfx3);
+				GetComponent<AudioSource>().PlayOneShot(hitSfx3);
 			}
 			saiState = SAIState.IsDying;
 			working = false;
@@ -544,8 +544,8 @@ public class RocketSoldier : MonoBehaviour
 	public virtual IEnumerator isDying()
 	{
 		int rnddeath = Random.Range(1, 3);
-		((Animation)GetComponent<Animation>()).Play("rs_stnd_death_0" + rnddeath);
-		yield return new WaitForSeconds(((Animation)GetComponent<Animation>())["rs_stnd_death_0" + rnddeath].length);
+		GetComponent<Animation>().Play("rs_stnd_death_0" + rnddeath);
+		yield return new WaitForSeconds(GetComponent<Animation>()["rs_stnd_death_0" + rnddeath].length);
 		saiState = SAIState.IsDead;
 		working = false;
 	}
@@ -586,8 +586,8 @@ public class RocketSoldier : MonoBehaviour
 		}
 		if (Alive)
 		{
-			((Animation)GetComponent<Animation>()).Play("rs_oc_cnt_crch");
-			while (((Animation)GetComponent<Animation>()).IsPlaying("rs_oc_cnt_crch"))
+			GetComponent<Animation>().Play("rs_oc_cnt_crch");
+			while (GetComponent<Animation>().IsPlaying("rs_oc_cnt_crch"))
 			{
 				yield return null;
 			}
@@ -596,9 +596,9 @@ public class RocketSoldier : MonoBehaviour
 		{
 			//shoot
 			myPosition = "stand";
-			((Animation)GetComponent<Animation>()).Play("rs_shooting_cnt");
+			GetComponent<Animation>().Play("rs_shooting_cnt");
 			StartCoroutine(shootBullet(shootDelay, shotSpacing, numberOfShots));
-			while (((Animation)GetComponent<Animation>()).IsPlaying("rs_shooting_cnt"))
+			while (GetComponent<Animation>().IsPlaying("rs_shooting_cnt"))
 			{
 				yield return null;
 			}
@@ -606,8 +606,8 @@ public class RocketSoldier : MonoBehaviour
 		if (Alive)
 		{
 			//crouch
-			((Animation)GetComponent<Animation>()).Play("rs_tc_cnt_crch");
-			while (((Animation)GetComponent<Animation>()).IsPlaying("rs_tc_cnt_crch"))
+			GetComponent<Animation>().Play("rs_tc_cnt_crch");
+			while (GetComponent<Animation>().IsPlaying("rs_tc_cnt_crch"))
 			{
 					yield return null;
 			}

@@ -126,7 +126,7 @@ public class moveObject : MonoBehaviour
 	{
 		if(moving)
 		{
-			switch ((MoveTo)moveto)
+			switch (moveto)
 			{
 					case MoveTo.Up:
 						MoveUD(true);

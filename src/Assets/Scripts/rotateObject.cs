@@ -182,7 +182,7 @@ public class rotateObject : MonoBehaviour
 	{
 		if(moving)
 		{
-			switch ((rotateTo)rotateto)
+			switch (rotateto)
 			{
 					case rotateTo.Up:
 						MoveUD(true);

@@ -19,7 +19,7 @@ public class CommanderAIenemyHitbox : MonoBehaviour
 	{
 		if (theCollision.gameObject.tag == "PBullet" || theCollision.gameObject.tag == "Player")
 		{
-			((commanderCloneAI)((Component)obj).gameObject.GetComponent(typeof(commanderCloneAI))).explode();
+			((commanderCloneAI)obj.gameObject.GetComponent(typeof(commanderCloneAI))).explode();
 		}
 	}
 
