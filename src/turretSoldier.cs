@@ -125,8 +125,7 @@ public class turretSoldier : MonoBehaviour
     {
         Vector3 vector = playerBox.transform.position - transform.position;
         vector.y = 0;
-        Quaternion quaternion = Quaternion.LookRotation(vector);
-        transform.rotation = quaternion;
+        transform.rotation = Quaternion.LookRotation(vector);
     }
 
     public virtual void death(
@@ -170,8 +169,7 @@ public class turretSoldier : MonoBehaviour
         if (Alive)
         {
             shooting = true;
-            int waitforit = UnityEngine.Random.Range(1, 3);
-            yield return new WaitForSeconds(waitforit);
+            yield return new WaitForSeconds(UnityEngine.Random.Range(1, 3));
             deathOffset = 0;
             GetComponent<Animation>().Play("shoot");
             StartCoroutine(shootBullet(shootDelay, shotSpacing, numberOfShots));

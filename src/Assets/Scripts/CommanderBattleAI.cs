@@ -524,8 +524,7 @@ public class CommanderBattleAI : MonoBehaviour {
     }
     public virtual void lookAtPlayer() {
         GameObject GameCamera = GameObject.FindWithTag("MainCamera");
-        Quaternion targetRot = Quaternion.LookRotation(new Vector3(GameCamera.transform.position.x, 0, GameCamera.transform.position.z) - transform.position);
-        transform.rotation = targetRot;
+        transform.rotation = Quaternion.LookRotation(new Vector3(GameCamera.transform.position.x, 0, GameCamera.transform.position.z) - transform.position);
 
     }
 

@@ -567,8 +567,7 @@ public class RocketSoldier : MonoBehaviour
 	{
 		Vector3 lookAtMeAndIKnowItsHisFault = playerBox.transform.position - transform.position;
 		lookAtMeAndIKnowItsHisFault.y = 0;
-		Quaternion rotationOfTruth = Quaternion.LookRotation(lookAtMeAndIKnowItsHisFault);
-		transform.rotation = rotationOfTruth;
+		transform.rotation = Quaternion.LookRotation(lookAtMeAndIKnowItsHisFault);
 		saiState = SAIState.Shooting;
 		working = false;
 	}
@@ -579,8 +578,7 @@ public class RocketSoldier : MonoBehaviour
 		if (Alive)
 		{
 			shooting = true;
-			float waitforit = Random.Range(1.6f, 3);
-			yield return new WaitForSeconds(waitforit);
+			yield return new WaitForSeconds(Random.Range(1.6f, 3));
 			myPosition = "crouch";
 			deathOffset = 0;
 		}

@@ -151,9 +151,7 @@ public virtual  IEnumerator stopAndPop (){
 	if (Alive) {
 		shooting = true; 
 
-			int waitforit = Random.Range (1,2);
-		
-			yield return new WaitForSeconds (waitforit);
+			yield return new WaitForSeconds (Random.Range (1,2));
 	
 			deathOffset = 0; 
 		if(!shootsideways){

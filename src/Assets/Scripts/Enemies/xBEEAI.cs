@@ -216,8 +216,7 @@ public class xBEEAI : MonoBehaviour
         }
         else
         {
-            int num2 = UnityEngine.Random.Range(1, 3);
-            if (num2 == 1)
+            if (UnityEngine.Random.Range(1, 3) == 1)
                 xbState = XBState.Attack;
             else xbState = XBState.FindCover;
         }
@@ -276,8 +275,7 @@ public class xBEEAI : MonoBehaviour
     {
         Vector3 vector = playerBox.transform.position - transform.position;
         vector.y = 0;
-        Quaternion quaternion = Quaternion.LookRotation(vector);
-        transform.rotation = quaternion;
+        transform.rotation = Quaternion.LookRotation(vector);
     }
 
     public virtual void death()

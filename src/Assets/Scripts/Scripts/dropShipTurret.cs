@@ -103,8 +103,7 @@ public class dropShipTurret : MonoBehaviour
 
     public virtual void lookSomewherElse()
     {
-        var rot = Quaternion.LookRotation(new Vector3(lookElseWhere.position.x, 90, lookElseWhere.position.z) - transform.position);
-        transform.rotation = rot;
+        transform.rotation = Quaternion.LookRotation(new Vector3(lookElseWhere.position.x, 90, lookElseWhere.position.z) - transform.position);
     }
 
     public virtual void lookAtPlayer()
@@ -151,8 +150,7 @@ public class dropShipTurret : MonoBehaviour
         if (Alive)
         {
             shooting = true;
-            var waitforit = Random.Range(1, 4);
-            yield return new WaitForSeconds(waitforit);
+            yield return new WaitForSeconds(Random.Range(1, 4));
             deathOffset = 0;
             StartCoroutine(shootBullet(shootDelay, shotSpacing, numberOfShots));
             yield return new WaitForSeconds(2.2f);

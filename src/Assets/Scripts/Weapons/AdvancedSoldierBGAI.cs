@@ -97,8 +97,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 		TargetWaypoint = spawnPoints[0].transform;
 		//shadow active
 		if (shadow) shadow.GetComponent<Renderer>().enabled=true;
-		Quaternion rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
-		this.transform.rotation = rotation;
+		this.transform.rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
 		basiState = BASIState.MoveSpawn;
 		working = false;
 	}
@@ -133,8 +132,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 		{
 			this.transform.position = Vector3.Lerp(this.transform.position, TargetWaypoint.transform.position, Time.deltaTime * mySpeed/journeyLength);
 			Vector3 difference = TargetWaypoint.transform.position - this.transform.position;
-			Quaternion rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
-			this.transform.rotation = rotation;
+			this.transform.rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
 		}
 
 		else
@@ -179,8 +177,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 		waypointName = dynamicPoints[firstCoverPoint].gameObject.name;
 		TargetWaypoint = dynamicPoints[firstCoverPoint].transform;
 		Vector3 difference = TargetWaypoint.transform.position - this.transform.position;
-		Quaternion rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
-		this.transform.rotation = rotation;
+		this.transform.rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
 
 		this.GetComponent<Animation>().Play("run");
 
@@ -227,8 +224,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 			oldCover = nextCoverPoint; 
 			
 			Vector3 difference = TargetWaypoint.transform.position - this.transform.position;
-			Quaternion rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
-			this.transform.rotation = rotation;
+			this.transform.rotation = Quaternion.LookRotation(TargetWaypoint.transform.position - this.transform.position);
 			
 			if (RunorStrafe == 1)
 			{
@@ -418,8 +414,7 @@ public class AdvancedSoldierBGAI : MonoBehaviour {
 		Vector3 difference = MyTarget.transform.position - this.transform.position;
 		difference.y = 0;
 	
-		Quaternion rotation = Quaternion.LookRotation(difference);
-		this.transform.rotation = rotation;
+		this.transform.rotation = Quaternion.LookRotation(difference);
 	}
 
 	public virtual IEnumerator goToCover()
