@@ -13,9 +13,9 @@ public class CQ_BossDoorScript : MonoBehaviour
 	
 	
 	public bool finished;
-	private bool dt = true;
-	private bool st = true;
-	private bool l1t = true;
+	private bool doorToOpen = true;
+	private bool smokeToStart = true;
+	private bool roarToPlay = true;
 	private bool l2t = true;
 	
 	public System.Type DoorObject = typeof(GameObject);
@@ -51,20 +51,20 @@ public class CQ_BossDoorScript : MonoBehaviour
 			if(lastSpawn >= 40)
 				finished = true;
 			
-			if(lastSpawn > OpeningRoar && l1t)
+			if(lastSpawn > OpeningRoar && roarToPlay)
 			{
 				StartCoroutine(((CadaverQueenAI)CadaverQueen.GetComponent(typeof(CadaverQueenAI))).opRoar());
-				l1t = false;
+				roarToPlay = false;
 			}
-			if(lastSpawn > InitialDelay && dt)
+			if(lastSpawn > InitialDelay && doorToOpen)
 			{
 				GetComponent<Animation>().Play("stage7-door-open");
 				Light2.GetComponent<Renderer>().enabled = true;
-				dt = false;
+				doorToOpen = false;
 			}
 			if(lastSpawn > TurnOnSmoke)
 			{
-				if(st)
+				if(smokeToStart)
 				{
 						
 					Light1.GetComponent<Renderer>().enabled = false;
@@ -72,7 +72,7 @@ public class CQ_BossDoorScript : MonoBehaviour
 					smoke2.GetComponent<Renderer>().enabled = true;
 					smoke3.GetComponent<Renderer>().enabled = true;
 					smoke4.GetComponent<Renderer>().enabled = true;
-					st = false;
+					smokeToStart = false;
 				}
 				
 				if(lastSpawn > TurnOffSmoke)
