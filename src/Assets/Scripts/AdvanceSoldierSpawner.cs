@@ -108,18 +108,18 @@ using UnityEngine;
 			}
 		}
 		} else {
-			int countAlive = 0;
+			int countDead = 0;
 			for(int count=0; count < StaticEnemy.Length; count++){		
 				if(StaticEnemy[count].GetComponent<RocketSoldier>().isAlive() == false && StaticEnemy[count].GetComponent<RocketSoldier>().canISpawn() ==true){
-					countAlive++;
+					countDead++;
 				}
 			}
 			
-			if(countAlive == inPlayS && totalStatic != 0){
+			if(countDead == inPlayS && totalStatic != 0){
 				alivestatic = alivestatic - inPlayS;
 				Debug.Log("Total Static Alive = " + alivestatic);
 				inPlayS = 0;
-			} else  if(countAlive == StaticEnemy.Length) {
+			} else  if(countDead == StaticEnemy.Length) {
 			alivestatic = alivestatic - inPlayS;
 			
 			Debug.Log("Total Static Alive = " + alivestatic);
@@ -150,18 +150,18 @@ using UnityEngine;
 			}
 		}
 		} else {
-			int countAlive = 0;
+			int countDead = 0;
 			for(int count=0; count < StaticEnemy2.Length; count++){		
 				if(StaticEnemy2[count].GetComponent<EliteSoldierAI>().isAlive() == false && StaticEnemy2[count].GetComponent<EliteSoldierAI>().canISpawn() ==true){
-					countAlive++;
+					countDead++;
 				}
 			}
 			
-			if(countAlive == inPlayS2 && totalStatic2 != 0){
+			if(countDead == inPlayS2 && totalStatic2 != 0){
 				alivestatic2 = alivestatic2 - inPlayS2;
 				Debug.Log("Total Elite Static Alive = " + alivestatic2);
 				inPlayS2 = 0;
-			} else if(countAlive == StaticEnemy2.Length) {
+			} else if(countDead == StaticEnemy2.Length) {
 			alivestatic2 = alivestatic2 - inPlayS2;
 			
 			Debug.Log("Total Elite Static Alive = " + alivestatic2);
@@ -192,19 +192,19 @@ using UnityEngine;
 			}
 		}
 		} else {
-			int countAlive = 0;
+			int countDead = 0;
 			for(int count=0; count < StaticEnemy3.Length; count++){		
 				if(StaticEnemy3[count].GetComponent<StaticSoldier>().isAlive() == false && StaticEnemy3[count].GetComponent<StaticSoldier>().canISpawn() ==true){
-					countAlive++;
+					countDead++;
 				}
 			}
 			
-			if(countAlive == inPlayS3 && totalStatic3 != 0){
+			if(countDead == inPlayS3 && totalStatic3 != 0){
 				alivestatic3 = alivestatic3 - inPlayS3;
 				
 				Debug.Log("Total Elite Static Alive = " + alivestatic3);
 				inPlayS3 = 0;
-			} else if(countAlive == StaticEnemy3.Length) {
+			} else if(countDead == StaticEnemy3.Length) {
 			alivestatic3 = alivestatic3 - inPlayS3;
 			Debug.Log("Total Elite Static Alive = " + alivestatic3);
 			
@@ -237,19 +237,19 @@ using UnityEngine;
 			}
 		}
 		} else {
-			int countAlive = 0;
+			int countDead = 0;
 			for(int count=0; count < DynamicEnemy.Length; count++){		
 				if(DynamicEnemy[count].GetComponent<AdvancedSoldierAI>().isAlive() == false && DynamicEnemy[count].GetComponent<AdvancedSoldierAI>().canISpawn() ==true){
-					countAlive++;
+					countDead++;
 				}
 			}
 			
-			if(countAlive == inPlayD && totalDynamic != 0){
+			if(countDead == inPlayD && totalDynamic != 0){
 				alivedynamic = alivedynamic - inPlayD;
 				
 				Debug.Log("Total Dynamic Alive = " + alivedynamic);
 				inPlayD = 0;
-			} else if(countAlive == DynamicEnemy.Length) {
+			} else if(countDead == DynamicEnemy.Length) {
 			alivedynamic = alivedynamic - inPlayD;
 			
 			Debug.Log("Total Dynamic Alive = " + alivedynamic);
@@ -282,19 +282,19 @@ using UnityEngine;
 			}
 		}
 		} else {
-			int countAlive = 0;
+			int countDead = 0;
 			for(int count=0; count < DynamicEnemy2.Length; count++){		
 				if(DynamicEnemy2[count].GetComponent<AdvancedSoldierBGAI>().isAlive() == false && DynamicEnemy2[count].GetComponent<AdvancedSoldierBGAI>().canISpawn() ==true){
-					countAlive++;
+					countDead++;
 				}
 			}
 			
-			if(countAlive == inPlayD2 && totalDynamic2 != 0){
+			if(countDead == inPlayD2 && totalDynamic2 != 0){
 				alivedynamic2 = alivedynamic2 - inPlayD2;
 			
 					Debug.Log("Total Dynamic 2 Alive = " + alivedynamic2);
 					inPlayD2 = 0;
-			} else if(countAlive == DynamicEnemy2.Length)  {
+			} else if(countDead == DynamicEnemy2.Length)  {
 			alivedynamic2 = alivedynamic2 - inPlayD2;
 			
 			Debug.Log("Total Dynamic 2 Alive = " + alivedynamic2);
