@@ -24,13 +24,13 @@ public class subtitles : MonoBehaviour
 	{
 		char nl = "\n"[0];
 		char split = ("~")[0];
-		string[] chars = dataFile.text.Split(nl);
+		string[] lines = dataFile.text.Split(nl);
 		Array items = new Array();
 		var StuffArray = new System.Collections.ArrayList();
 		if(!WaitForCutSync)
 			go = true;
 		
-		foreach(string thing in chars)
+		foreach(string thing in lines)
 		{
 			TotalCount++;
 			items = (Array)thing.Split(split);
