@@ -532,7 +532,7 @@ public class AdvancedSpawnerTether : MonoBehaviour
             deadeliteenemies == StaticEnemy3.Length && deadenemiestaticwaveone == StaticEnemy.Length &&
             deadenemiestaticwavetwo == StaticEnemy2.Length)
         {
-            ActiveEnemies.awm = 0;
+            ActiveEnemies.count = 0;
             isActive = true;
         }
     }

@@ -231,7 +231,7 @@ public class StaticSoldier : MonoBehaviour {
 		Debug.Log ("Static Enemy "+this.gameObject.name.ToString()+" is DEAD!!!!!");
 		
 		if (!canSpawn){
-			ActiveEnemies.awm -=1;
+			ActiveEnemies.count -=1;
 			Alive = false;
 			canSpawn = true;
 			transform.position = spawnPos;

@@ -78,7 +78,7 @@ public class swarmspawner : MonoBehaviour {
 
         if (totalddead  == DynamicEnemy.Length)
         {
-            ActiveEnemies.awm=0;
+            ActiveEnemies.count=0;
             isActive = true;
         }
         

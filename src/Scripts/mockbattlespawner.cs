@@ -116,7 +116,7 @@ public class mockbattlespawner : MonoBehaviour {
 			if (!((AdvancedSoldierAI)DynamicEnemy2[i].GetComponent(typeof(AdvancedSoldierAI))).isAlive()) i3 +=1;
 		}
 		if (i2 == DynamicEnemy.Length && i3 == DynamicEnemy2.Length) {
-			ActiveEnemies.awm = 0;
+			ActiveEnemies.count = 0;
 			isActive = true;
 		}
 	}

@@ -485,7 +485,7 @@ using UnityEngine;
 	Debug.Log("total static soldier dead =" + countStaticSoldierDead + "total elite dead =" + countTotalStaticDead2 + "total dynamicdead =" + countDynamic + "total static dead =" + countTotalStaticDead + "total dynamicdead 2 =" + countDynamic2);
 		if( (countTotalStaticDead == StaticEnemy.Length) && countTotalStaticDead2 == StaticEnemy2.Length && countDynamic == DynamicEnemy.Length && countDynamic2 == DynamicEnemy2.Length  && countStaticSoldierDead == StaticEnemy3.Length) {
 			
-					ActiveEnemies.awm = 0;
+					ActiveEnemies.count = 0;
 					
 						isActive = true; 
 					

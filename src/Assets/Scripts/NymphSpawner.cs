@@ -557,7 +557,7 @@ public class RocketSoldier : MonoBehaviour
 		gameObject.transform.position = mySpawn;
 		if (!canSpawn)
 		{
-			ActiveEnemies.awm -= 1;
+			ActiveEnemies.count -= 1;
 			Alive = false;
 			canSpawn = true;
 		}

@@ -152,7 +152,7 @@ public class EliteSoldierAI : MonoBehaviour
 	
 		if(canSpawn == false)
 		{
-			ActiveEnemies.awm--;
+			ActiveEnemies.count--;
 			Alive = false; 
 			canSpawn = true;
 		}

@@ -262,7 +262,7 @@ public class AdvancedSpawner : MonoBehaviour
 
         if (totaldead == this.DynamicEnemy.Length && totalsdead == this.StaticEnemy.Length)
         {
-            ActiveEnemies.awm = 0;
+            ActiveEnemies.count = 0;
             this.isActive = true;
         } 
     }

@@ -219,7 +219,7 @@ public class AdvancedSpawnerRemoteBot : MonoBehaviour
 
         if (totaldead == this.DynamicEnemy.Length && totalsdead == this.StaticEnemy.Length)
         {
-            ActiveEnemies.awm = 0;
+            ActiveEnemies.count = 0;
             this.isActive = true;
         } 
     }
