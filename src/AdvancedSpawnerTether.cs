@@ -504,18 +504,18 @@ public class AdvancedSpawnerTether : MonoBehaviour
 
     public virtual void checkSpawner()
     {
-        int dungeonkieallt1 = 0;
-        int dungeonkieallt2 = 0;
+        int deadenemiesdynamicwaveone = 0;
+        int deadenemiesdynamicwavetwo = 0;
         int deadenemiestaticwaveone = 0;
         int deadenemiestaticwavetwo = 0;
-        int deadeliteenemies = 0;
+        int deadenemiestaticwavethree = 0;
         for (int i = 0; i < DynamicEnemy.Length; i++)
             if (!DynamicEnemy[i].GetComponent<AdvancedSoldierAI>().isAlive())
-                dungeonkieallt1++;
+                deadenemiesdynamicwaveone++;
 
         for (int i = 0; i < DynamicEnemy2.Length; i++)
             if (!DynamicEnemy2[i].GetComponent<AdvancedSoldierBGAI>().isAlive())
-                dungeonkieallt2++;
+                deadenemiesdynamicwavetwo++;
         for (int i = 0; i < StaticEnemy.Length; i++)
             if (!StaticEnemy[i].GetComponent<RocketSoldier>().isAlive())
                 deadenemiestaticwaveone++;
@@ -526,10 +526,10 @@ public class AdvancedSpawnerTether : MonoBehaviour
 
         for (int i = 0; i < StaticEnemy3.Length; i++)
             if (!StaticEnemy3[i].GetComponent<StaticSoldier>().isAlive())
-                deadeliteenemies++;
+                deadenemiestaticwavethree++;
 
-        if (dungeonkieallt2 == DynamicEnemy2.Length && dungeonkieallt1 == DynamicEnemy.Length &&
-            deadeliteenemies == StaticEnemy3.Length && deadenemiestaticwaveone == StaticEnemy.Length &&
+        if (deadenemiesdynamicwavetwo == DynamicEnemy2.Length && deadenemiesdynamicwaveone == DynamicEnemy.Length &&
+            deadenemiestaticwavethree == StaticEnemy3.Length && deadenemiestaticwaveone == StaticEnemy.Length &&
             deadenemiestaticwavetwo == StaticEnemy2.Length)
         {
             ActiveEnemies.count = 0;

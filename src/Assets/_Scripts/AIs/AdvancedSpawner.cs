@@ -112,20 +112,20 @@ public class AdvancedSpawner : MonoBehaviour
         }
         else
         {
-            int TotalDeadS = 0;
+            int TotalDeadD = 0;
 
             for (int i = 0; i < DynamicEnemy.Length; i++)
             {
-                if(!(((AdvancedTerroristAI) DynamicEnemy[i].GetComponent(typeof(AdvancedTerroristAI))).isAlive()) && ((AdvancedTerroristAI) (DynamicEnemy[i].GetComponent(typeof(AdvancedTerroristAI)))).canISpawn())TotalDeadS += 1;
+                if(!(((AdvancedTerroristAI) DynamicEnemy[i].GetComponent(typeof(AdvancedTerroristAI))).isAlive()) && ((AdvancedTerroristAI) (DynamicEnemy[i].GetComponent(typeof(AdvancedTerroristAI)))).canISpawn())TotalDeadD += 1;
             }
                 
-            if (TotalDeadS == this.inPlayD && this.totalDynamic != 0)
+            if (TotalDeadD == this.inPlayD && this.totalDynamic != 0)
             {
                 this.alivedynamic -= this.inPlayD;
                 Debug.Log("Total Dynamic Alive = " + this.alivedynamic);
                 this.inPlayD = 0;
             }
-            else if (TotalDeadS == this.DynamicEnemy.Length)
+            else if (TotalDeadD == this.DynamicEnemy.Length)
             {
                 this.alivedynamic -= this.inPlayD;
                 Debug.Log("Total Dynamic Alive = " + this.alivedynamic);

@@ -115,20 +115,20 @@ public class AdvancedSpawnerRemoteBot : MonoBehaviour
         }
         else
         {
-            int TotalDeadS = 0;
+            int TotalDeadD = 0;
 
             for (int i = 0; i < DynamicEnemy.Length; i++)
             {
-                if(!(((remotebotai) DynamicEnemy[i].GetComponent(typeof(remotebotai))).isAlive()) && ((remotebotai) (DynamicEnemy[i].GetComponent(typeof(remotebotai)))).canISpawn())TotalDeadS += 1;
+                if(!(((remotebotai) DynamicEnemy[i].GetComponent(typeof(remotebotai))).isAlive()) && ((remotebotai) (DynamicEnemy[i].GetComponent(typeof(remotebotai)))).canISpawn())TotalDeadD += 1;
             }
                 
-            if (TotalDeadS == this.inPlayD && this.totalDynamic != 0)
+            if (TotalDeadD == this.inPlayD && this.totalDynamic != 0)
             {
                 this.alivedynamic -= this.inPlayD;
                 Debug.Log("Total Dynamic Bots Bots Alive = " + this.alivedynamic);
                 this.inPlayD = 0;
             }
-            else if (TotalDeadS == this.DynamicEnemy.Length)
+            else if (TotalDeadD == this.DynamicEnemy.Length)
             {
                 this.alivedynamic -= this.inPlayD;
                 Debug.Log("Total Dynamic Bots Alive = " + this.alivedynamic);
