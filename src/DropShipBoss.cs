@@ -243,8 +243,8 @@ public class DropShipBoss : MonoBehaviour {
 			rockcount = 0;
 			yield return new WaitForSeconds(0.2f);
 			Debug.Log("Counting Rockets");
-			for(int io=0; io < Rockets.Length; io++){
-				if(Rockets[io].GetComponent<dropShipTurret>().isAlive()){
+			for(int i=0; i < Rockets.Length; i++){
+				if(Rockets[i].GetComponent<dropShipTurret>().isAlive()){
 					rockcount++;
 				}
 			}
@@ -262,8 +262,8 @@ public class DropShipBoss : MonoBehaviour {
 			guncount= 0;
 			yield return new WaitForSeconds(0.1f);
 			Debug.Log("Counting Guns");
-			for(int io=0; io < Guns.Length; io++){
-				if(Guns[io].GetComponent<dropShipTurret>().isAlive()){
+			for(int i=0; i < Guns.Length; i++){
+				if(Guns[i].GetComponent<dropShipTurret>().isAlive()){
 					guncount++;
 				}
 			}
