@@ -278,17 +278,17 @@ public class Gun : MonoBehaviour
 					StartCoroutine_Auto(((FOVController)MainCamera.GetComponent(typeof(FOVController))).Shoot());
 					Bullets--;
 					GetComponent<AudioSource>().PlayOneShot(bulletSounds[currentWeapon]);
-					Ray a = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, yoffset + Input.mousePosition.y, Input.mousePosition.z));
-					if (Physics.Raycast(a, out hit, 200))
+					Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, yoffset + Input.mousePosition.y, Input.mousePosition.z));
+					if (Physics.Raycast(ray, out hit, 200))
 					{
 						if (!spawnPt)
 						{
 							spawnPt = GameObject.Find("gun");
 						}
-						Vector3 f = hit.point;
-						Vector2 i = new Vector3(Input.mousePosition.x, yoffset + Input.mousePosition.y, 0);
-						Vector3 t = GetComponent<Camera>().ScreenToWorldPoint(i);
-						Vector3 w = (t - f).normalized;
+						Vector3 target = hit.point;
+						Vector2 screenPoint = new Vector3(Input.mousePosition.x, yoffset + Input.mousePosition.y, 0);
+						Vector3 worldPoint = GetComponent<Camera>().ScreenToWorldPoint(screenPoint);
+						Vector3 fromTarget = (worldPoint - target).normalized;
 						if (IsChainGun)
 						{
 							allBullets[Bullets].transform.position = ChainGunMuzzleFlash.transform.position;
@@ -297,7 +297,7 @@ public class Gun : MonoBehaviour
 						}
 						else
 						{
-							allBullets[Bullets].transform.position = t;
+							allBullets[Bullets].transform.position = worldPoint;
 						}
 						allBullets[Bullets].transform.rotation = Quaternion.identity;
 						allBullets[Bullets].transform.LookAt(hit.point);
@@ -394,9 +394,9 @@ public class Gun : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect(Input.mousePosition.x - 32, Screen.height - Input.mousePosition.y - 32 - yoffset, 64, 64), crosshair);
 		}
-		float a = Screen.width / GGF.nw;
-		float f = Screen.height / GGF.nh;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(a, f, 1));
+		float scaleX = Screen.width / GGF.nw;
+		float scaleY = Screen.height / GGF.nh;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1));
 		b1 = new Rect(GGF.nw - 253, 0, 64, 128);
 		if (!gunActive)
 		{

@@ -160,13 +160,13 @@ public class InvisibleGun : MonoBehaviour
 					{
 						StartCoroutine_Auto(Fade(0.1f, false));
 						Bullets--;
-						Ray a = Camera.main.ScreenPointToRay(new Vector3(xoffset + Input.mousePosition.x, yoffset + Input.mousePosition.y, Input.mousePosition.z));
-						RaycastHit f = default(RaycastHit);
-						if (Physics.Raycast(a, out f, 500))
+						Ray ray = Camera.main.ScreenPointToRay(new Vector3(xoffset + Input.mousePosition.x, yoffset + Input.mousePosition.y, Input.mousePosition.z));
+						RaycastHit hit = default(RaycastHit);
+						if (Physics.Raycast(ray, out hit, 500))
 						{
 							allBullets[Bullets].transform.position = spawnPt.transform.position;
 							allBullets[Bullets].transform.rotation = Quaternion.identity;
-							allBullets[Bullets].transform.LookAt(f.point);
+							allBullets[Bullets].transform.LookAt(hit.point);
 							allBullets[Bullets].GetComponent<Rigidbody>().WakeUp();
 							allBullets[Bullets].GetComponent<Rigidbody>().isKinematic = false;
 							allBullets[Bullets].GetComponent<Rigidbody>().velocity = allBullets[Bullets].transform.forward * shotSpeed;
@@ -199,9 +199,9 @@ public class InvisibleGun : MonoBehaviour
 	{
 		if (!GGF.gamePaused)
 		{
-			float a = Screen.width / GGF.nw;
-			float f = Screen.height / GGF.nh;
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(a, f, 1));
+			float scaleX = Screen.width / GGF.nw;
+			float scaleY = Screen.height / GGF.nh;
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1));
 			if (gunActive)
 			{
 				GUI.DrawTexture(new Rect((float)xmoffset + Input.mousePosition.x - 32, Screen.height - Input.mousePosition.y - 32 - yoffset, 64, 64), crosshair);

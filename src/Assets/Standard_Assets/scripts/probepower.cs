@@ -76,9 +76,9 @@ public class probepower : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float a = Screen.width / GGF.nw;
-		float f = Screen.height / GGF.nh;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(a, f, 1f));
+		float scaleX = Screen.width / GGF.nw;
+		float scaleY = Screen.height / GGF.nh;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
 		GUI.Label(new Rect(GGF.nw / 2 - 150, 20f, 100f, 50f), "Power", tistyle);
 		GUI.Label(new Rect(GGF.nw / 2 + 2, 20f, 100f, 50f), text, tistyle2);
 		GUI.Label(new Rect(GGF.nw / 2, 20f, 100f, 50f), text, tistyle);
