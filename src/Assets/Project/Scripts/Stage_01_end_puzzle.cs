@@ -48,9 +48,9 @@ public class Stage_01_end_puzzle : MonoBehaviour {
     }
 
     //When the player pulls on one of  the levers this function moves levers, turns on lights and checks for puzzle completion
-    public virtual void SetSwitch (int f){
+    public virtual void SetSwitch (int switchNumber){
         if(Active){
-            if (f==1){
+            if (switchNumber==1){
                 GetComponent<AudioSource>().PlayOneShot(switchSfx);
                 if(Switch1On){
                     Switch1.GetComponent<moveObject>().SetPosition("Backwards");
@@ -63,7 +63,7 @@ public class Stage_01_end_puzzle : MonoBehaviour {
                         Switch1On=true;
                 }
             }
-            if (f==2){
+            if (switchNumber==2){
                 GetComponent<AudioSource>().PlayOneShot(switchSfx);
                 if(Switch2On){
                     Switch2.GetComponent<moveObject>().SetPosition("Backwards");
@@ -76,7 +76,7 @@ public class Stage_01_end_puzzle : MonoBehaviour {
                         Switch2On=true;
                 }
             }
-            if (f==3){
+            if (switchNumber==3){
                 GetComponent<AudioSource>().PlayOneShot(switchSfx);
                 if(Switch3On){
                     Switch3.GetComponent<moveObject>().SetPosition("Backwards");
@@ -90,7 +90,7 @@ public class Stage_01_end_puzzle : MonoBehaviour {
                 }
             }
 
-            if (f ==4){
+            if (switchNumber ==4){
                 GetComponent<AudioSource>().PlayOneShot(mainSfx);
                 if(Switch4On){
                     StartCoroutine(Lever.GetComponent<rotateObject>().RotateAngle(180,"Forward"));
@@ -104,7 +104,7 @@ public class Stage_01_end_puzzle : MonoBehaviour {
                         Switch4On=true;
                 }
             }
-            if (f==5){
+            if (switchNumber==5){
                 GetComponent<AudioSource>().PlayOneShot(fuseSfx);
                 if(Switch5On){
                     StartCoroutine(Fuse.GetComponent<rotateObject>().RotateAngle(45,"Backwards"));
