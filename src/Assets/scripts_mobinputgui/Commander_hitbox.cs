@@ -11,17 +11,17 @@ public class Commander_hitbox : MonoBehaviour
 	{
 		if (theCollision.gameObject.tag == "PBullet")
 		{
-			if ((obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).isWithGirl() == "girl")
+			if (obj.GetComponent<CommanderBattleAI>().isWithGirl() == "girl")
 			{
-				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).gameOver();
+				obj.GetComponent<CommanderBattleAI>().gameOver();
 			}
 			else
 			{
-				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).Hurt();
+				obj.GetComponent<CommanderBattleAI>().Hurt();
 			}
 			if (isGirl)
 			{
-				(obj.GetComponent<CommanderBattleAI>() as CommanderBattleAI).gameOver();
+				obj.GetComponent<CommanderBattleAI>().gameOver();
 			}
 		}
 	}
