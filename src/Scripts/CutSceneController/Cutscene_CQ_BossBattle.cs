@@ -60,9 +60,9 @@ public class Cutscene_CQ_BossBattle : MonoBehaviour
 				    ( ( CutSceneAnimations ) CutSceneCameraScript.GetComponent ( typeof ( CutSceneAnimations ) ) ).Play (  ) ;
 				    GetComponent<AudioSource>().PlayOneShot ( SceneAudio ) ;
 				    StartCoroutine ( Fade ( 2f, false ) ) ;
-				    ( ( StopAndPopCam ) gameObject.GetComponent ( typeof ( StopAndPopCam ) ) as StopAndPopCam ).enabled = false;
-				    ( ( MainMenu ) gameObject.GetComponent ( typeof ( MainMenu ) ) as MainMenu ).enabled = false;
-				    ( ( Gun ) gameObject.GetComponent ( typeof ( Gun ) ) as Gun ).enabled = false;
+				    ( ( StopAndPopCam ) gameObject.GetComponent ( typeof ( StopAndPopCam ) ) ).enabled = false;
+				    ( ( MainMenu ) gameObject.GetComponent ( typeof ( MainMenu ) ) ).enabled = false;
+				    ( ( Gun ) gameObject.GetComponent ( typeof ( Gun ) ) ).enabled = false;
 			} 
 	  
 	   public virtual void  Update (  )
@@ -84,12 +84,12 @@ public class Cutscene_CQ_BossBattle : MonoBehaviour
 				    else 
 					      if ( sec == StartNextSceneAfter && working )
 				        {
-						      ( ( DollyPopCam_BossBattle ) gameObject.GetComponent ( typeof ( DollyPopCam_BossBattle ) ) as DollyPopCam_BossBattle ).ResetPosition (  ) ;
-						      ( ( StopAndPopCam ) gameObject.GetComponent ( typeof ( StopAndPopCam ) ) as StopAndPopCam ).enabled = true;
-						      ( ( MainMenu ) gameObject.GetComponent ( typeof ( MainMenu ) ) as MainMenu ).enabled = true;
-						      ( ( Gun ) gameObject.GetComponent ( typeof ( Gun ) ) as Gun ).enabled = true;
-						      StartCoroutine ( ( ( FOVController ) gameObject.GetComponent ( typeof ( FOVController ) ) as FOVController ).ZoomTo (  0.4f ,   true ,   true ,   EndFOV ) ) ;
-						      ( ( Cutscene_CQ_BossBattle ) gameObject.GetComponent ( typeof ( Cutscene_CQ_BossBattle ) ) as Cutscene_CQ_BossBattle ).enabled = false;
+						      ( ( DollyPopCam_BossBattle ) gameObject.GetComponent ( typeof ( DollyPopCam_BossBattle ) ) ).ResetPosition (  ) ;
+						      ( ( StopAndPopCam ) gameObject.GetComponent ( typeof ( StopAndPopCam ) ) ).enabled = true;
+						      ( ( MainMenu ) gameObject.GetComponent ( typeof ( MainMenu ) ) ).enabled = true;
+						      ( ( Gun ) gameObject.GetComponent ( typeof ( Gun ) ) ).enabled = true;
+						      StartCoroutine ( ( ( FOVController ) gameObject.GetComponent ( typeof ( FOVController ) ) ).ZoomTo (  0.4f ,   true ,   true ,   EndFOV ) ) ;
+						      ( ( Cutscene_CQ_BossBattle ) gameObject.GetComponent ( typeof ( Cutscene_CQ_BossBattle ) ) ).enabled = false;
 						      removeScriptedSceneObject.transform.position = new Vector3 ( 55 ,   - 55 ,   55 ) ;
 						      working = false;
 					    }

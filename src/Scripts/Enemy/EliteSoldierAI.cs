@@ -147,7 +147,7 @@ public class EliteSoldierAI : MonoBehaviour
 	}
 
 	public virtual void  isDead (){
-		Debug.Log("Static Enemy " + ((GameObject)gameObject).name.ToString() + " is DEAD!!!!!");
+		Debug.Log("Static Enemy " + gameObject.name.ToString() + " is DEAD!!!!!");
 		transform.position = mySpawn;
 	
 		if(canSpawn == false)
