@@ -574,12 +574,12 @@ public class CADAVERAI : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(hurtSfx[rnd]);
 		float num = cadavermodel.transform.position.x;
 		Vector3 vector = base.transform.position;
-		float num2 = (vector.x = num);
-		Vector3 vector4 = (base.transform.position = vector);
+		vector.x = num;
+		base.transform.position = vector;
 		float num3 = cadavermodel.transform.position.z;
 		Vector3 vector2 = base.transform.position;
-		float num4 = (vector2.z = num3);
-		Vector3 vector5 = (base.transform.position = vector2);
+		vector2.z = num3;
+		base.transform.position = vector2;
 		if (myPosition == "stand")
 		{
 			GetComponent<Animation>().Play("snakehit");
@@ -607,12 +607,12 @@ public class CADAVERAI : MonoBehaviour
 		int rnddeathstand = UnityEngine.Random.Range(1, 2);
 		float num = cadavermodel.transform.position.x;
 		Vector3 vector = base.transform.position;
-		float num2 = (vector.x = num);
-		Vector3 vector4 = (base.transform.position = vector);
+		vector.x = num;
+		base.transform.position = vector;
 		float num3 = cadavermodel.transform.position.z;
 		Vector3 vector2 = base.transform.position;
-		float num4 = (vector2.z = num3);
-		Vector3 vector5 = (base.transform.position = vector2);
+		vector2.z = num3;
+		base.transform.position = vector2;
 		if (myPosition == "stand")
 		{
 			GetComponent<Animation>().Play(RuntimeServices.op_Addition("snakedeath0", rnddeathstand));

@@ -38,8 +38,7 @@ public class EndingCredits : MonoBehaviour
 		{
 			var y = tetx.Length*8+(i*30 + off);
 			textWidth = tetx[i].Length * textS;
-			var q =  Mathf.Sin(y / GGF.nh *  180 * Mathf.Deg2Rad);
-			GUI.color = new Color(1,1,1,q);
+			GUI.color = new Color(1,1,1,Mathf.Sin(y / GGF.nh *  180 * Mathf.Deg2Rad));
 			
 			GUI.Label(new Rect(GGF.nw / 2 - textWidth/2, y,textWidth,30),tetx[i],style);
 			
