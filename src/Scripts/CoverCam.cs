@@ -85,10 +85,10 @@ public class CoverCam : MonoBehaviour
 			covertick += 1;
 				
 			var ydrop = (transform.position.y + moveDown*Time.deltaTime);
-			var moveFire = transform.position;
+			var pos = transform.position;
 			
-			moveFire.y = ydrop;
-			transform.position = moveFire;
+			pos.y = ydrop;
+			transform.position = pos;
 			updownCover = coverbuttondark;
 			}
 		}else{
@@ -100,9 +100,9 @@ public class CoverCam : MonoBehaviour
 			}else
 			{
 			var yrise = (transform.position.y + moveSpeed*Time.deltaTime);
-			var moveClerk = transform.position;
-			moveClerk.y = yrise;
-			transform.position = moveClerk;
+			var pos = transform.position;
+			pos.y = yrise;
+			transform.position = pos;
 			updownCover = coverbutton;
 			}
 			

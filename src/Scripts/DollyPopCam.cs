@@ -180,18 +180,18 @@ using UnityEngine;
 						totalAxes = Mathf.Abs(hzb) + Mathf.Abs(vzb);
 						totalAxes = Mathf.Clamp(totalAxes, 0.0f, 1.0f);
 						translateChange = totalAxes * translateChange;
-						float z = centerPoint.transform.position.y+ midpointy + translateChange;
+						float y = centerPoint.transform.position.y+ midpointy + translateChange;
 						Vector3 v = this.transform.localPosition;
 						
-						this.transform.localPosition = v = new Vector3(v.x,  z,  v.z);
+						this.transform.localPosition = v = new Vector3(v.x,  y,  v.z);
 						
 					}
 					else if(StopAndPopPath.WPtype =="n")
 					{
-						float z = centerPoint.transform.position.y+ midpointy;
+						float y = centerPoint.transform.position.y+ midpointy;
 						Vector3 v = this.transform.localPosition;
 						
-						this.transform.localPosition = v = new Vector3(v.x,  z,  v.z);
+						this.transform.localPosition = v = new Vector3(v.x,  y,  v.z);
 					}
 				}
 

@@ -107,15 +107,15 @@ public class mockbattlespawner : MonoBehaviour {
 	}
 
 	public virtual void checkSpawner() {
-		int i2 = 0;
-		int i3 = 0;
+		int deadCadavers = 0;
+		int deadSoldiers = 0;
 		for (int i=0; i<DynamicEnemy.Length; i++) {
-			if (!((CADAVERAI)DynamicEnemy[i].GetComponent(typeof(CADAVERAI))).isAlive()) i2 +=1;
+			if (!((CADAVERAI)DynamicEnemy[i].GetComponent(typeof(CADAVERAI))).isAlive()) deadCadavers +=1;
 		}
 		for (int i=0; i<DynamicEnemy2.Length; i++) {
-			if (!((AdvancedSoldierAI)DynamicEnemy2[i].GetComponent(typeof(AdvancedSoldierAI))).isAlive()) i3 +=1;
+			if (!((AdvancedSoldierAI)DynamicEnemy2[i].GetComponent(typeof(AdvancedSoldierAI))).isAlive()) deadSoldiers +=1;
 		}
-		if (i2 == DynamicEnemy.Length && i3 == DynamicEnemy2.Length) {
+		if (deadCadavers == DynamicEnemy.Length && deadSoldiers == DynamicEnemy2.Length) {
 			ActiveEnemies.awm = 0;
 			isActive = true;
 		}
