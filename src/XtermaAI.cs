@@ -50,8 +50,8 @@ public class XtermaAI : MonoBehaviour {
 	
 	//some variables to store decisions made by the watchdog
 	public int[] DecisionTree;
-	private int cd = 0;
-	private int dec;
+	private int decisionIndex = 0;
+	private int decision;
 	
 	public bool vulnerable = false; //this determines when to activate peek animation and hit sensor
 	
@@ -102,15 +102,15 @@ public class XtermaAI : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 		
 		
-		cd++;
-		if(cd>=DecisionTree.Length) cd = 0;
-		dec = DecisionTree[cd];
+		decisionIndex++;
+		if(decisionIndex>=DecisionTree.Length) decisionIndex = 0;
+		decision = DecisionTree[decisionIndex];
 		
 		
 		lookAtPlayer();
 		xsiState = XIState.MakeDecision;
 		
-		if(dec == 3){
+		if(decision == 3){
 			//XTErma makes decision to drive, but first we need to animate the transition
 			driveshoot = true;
 			
@@ -124,11 +124,11 @@ public class XtermaAI : MonoBehaviour {
 				yield return null;
 			xsiState = XIState.DriveAttack;
 		}
-		if(dec==2)
+		if(decision==2)
 			xsiState = XIState.StopAttack;
-		if(dec==1)
+		if(decision==1)
 			xsiState = XIState.Peek;
-		if(dec == 4)
+		if(decision == 4)
 			xsiState = XIState.Deploy;
 		working = false;
 	}
@@ -423,10 +423,10 @@ public class XtermaAI : MonoBehaviour {
 	public virtual IEnumerator isDead () {
 		
 		if(!CantMove){
-			for(int oo=0;oo < ObjectsToSpew.Length;oo++)
+			for(int i=0;i < ObjectsToSpew.Length;i++)
 			{
-				if((ObjectsToSpew[oo].GetComponent(typeof(xBEEAI))as xBEEAI).isAlive())
-					(ObjectsToSpew[oo].GetComponent(typeof(xBEEAI))as xBEEAI).explode();
+				if((ObjectsToSpew[i].GetComponent(typeof(xBEEAI))as xBEEAI).isAlive())
+					(ObjectsToSpew[i].GetComponent(typeof(xBEEAI))as xBEEAI).explode();
 			}
 			
 			transform.position = spawnPos;
@@ -510,7 +510,7 @@ public class XtermaAI : MonoBehaviour {
 		if(WatchShip)
 			MyTarget.transform.LookAt(LookAtPoint.position);
 		//watch the player while you're not driving
-		if(Alive && dec!=3)	
+		if(Alive && decision!=3)	
 			lookAtPlayer();
 		
 		if( ! working)
