@@ -227,13 +227,13 @@ public class commanderCloneAI : MonoBehaviour {
 	}
 	
 	public virtual Transform findBone(Transform parent){
-		foreach (Transform vara in parent){
-				if (vara.name == "bullet")
-					return vara;
+		foreach (Transform child in parent){
+				if (child.name == "bullet")
+					return child;
 				
-				Transform vark = findBone(vara);
-				if(vark.name == "bullet")
-					return vark;
+				Transform found = findBone(child);
+				if(found.name == "bullet")
+					return found;
 		}	
 		return parent; 
 	}
