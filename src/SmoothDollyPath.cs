@@ -37,24 +37,24 @@ public class SmoothDollyPath : MonoBehaviour {
 	    //in a given segment... i think
 	    int piece = Mathf.Clamp(Mathf.FloorToInt( i ), 0, pts.Length - 1);
 	    float CurveProgress = i - piece;
-	    Vector3 secs;
-	    Vector3 a;
-	    Vector3 aa;
+	    Vector3 start;
+	    Vector3 end;
+	    Vector3 control;
 	    Vector3 outVal;
 	    if(piece == 0){//first segment
-	        secs = pts[0] ;
-	        a = (pts[1] + pts[0]) * 0.5f;
-	        outVal = Vector3.Lerp(secs, a, CurveProgress);
+	        start = pts[0] ;
+	        end = (pts[1] + pts[0]) * 0.5f;
+	        outVal = Vector3.Lerp(start, end, CurveProgress);
 	    } else if(piece == pts.Length -1){//last segment
 	        int h = pts.Length-1;
-	        secs = (pts[h-1] + pts[h]) * 0.5f;
-	        a = pts[h];
-	        outVal = Vector3.Lerp(secs, a, CurveProgress);
+	        start = (pts[h-1] + pts[h]) * 0.5f;
+	        end = pts[h];
+	        outVal = Vector3.Lerp(start, end, CurveProgress);
 	    } else {//anywhere mid-line
-	        secs = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
-	        a = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
-	        aa = pts[piece];//start control pt
-	        outVal = BezInterp(secs, a, aa, CurveProgress);
+	        start = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
+	        end = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
+	        control = pts[piece];//start control pt
+	        outVal = BezInterp(start, end, control, CurveProgress);
 	    }
 	    return outVal;
 	}
@@ -64,24 +64,24 @@ public class SmoothDollyPath : MonoBehaviour {
 	    //in a given segment... i think
 	    int piece = Mathf.Clamp(Mathf.FloorToInt( i ), 0, pts.Length - 1);
 	    float CurveProgress = i - piece;
-	    Vector3 secs;
-	    Vector3 a;
-	    Vector3 aa;
+	    Vector3 start;
+	    Vector3 end;
+	    Vector3 control;
 	    Vector3 outVal;
 	    if(piece == 0){//first segment
-	        secs = pts[0] ;
-	        a = (pts[1] + pts[0]) * 0.5f;
-	        outVal = a - secs;
+	        start = pts[0] ;
+	        end = (pts[1] + pts[0]) * 0.5f;
+	        outVal = end - start;
 	    } else if(piece == pts.Length -1){//last segment
 	        int h = pts.Length-1;
-	        secs = (pts[h-1] + pts[h]) * 0.5f;
-	        a = pts[h];
-	        outVal = a - secs;
+	        start = (pts[h-1] + pts[h]) * 0.5f;
+	        end = pts[h];
+	        outVal = end - start;
 	    } else {//anywhere mid-line
-	        secs = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
-	        a = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
-	        aa = pts[piece];//start control pt
-	        outVal = BezDirection(secs, a, aa, CurveProgress);
+	        start = (pts[piece-1] + pts[piece]) * 0.5f; //midpoint between control pts
+	        end = (pts[piece + 1] + pts[piece]) * 0.5f; //midpoint between other control pts
+	        control = pts[piece];//start control pt
+	        outVal = BezDirection(start, end, control, CurveProgress);
 	    }
 	    return outVal;
 	}
@@ -99,12 +99,12 @@ public class SmoothDollyPath : MonoBehaviour {
 	    if(points.Length < 2) return;
 //pts
 	    Vector3 outVal = points[0];
-	    Vector3 hm;
+	    Vector3 next;
 	    Gizmos.color = Color.white;
 	    for(int i = 1; i < points.Length; i++){
-	        hm = points[i];
-	        Gizmos.DrawLine(outVal, hm);
-	        outVal = hm;
+	        next = points[i];
+	        Gizmos.DrawLine(outVal, next);
+	        outVal = next;
 	    }
 //interp pts
 	    float prec = 30;
@@ -112,9 +112,9 @@ public class SmoothDollyPath : MonoBehaviour {
 	    outVal = points[0];
 	    for(int j = 0; j <= prec; j++){
 	        float ip = j/prec;
-	        hm = SmoothCurvePos(points, ip);
-	        Gizmos.DrawLine (outVal, hm);
-	        outVal = hm;
+	        next = SmoothCurvePos(points, ip);
+	        Gizmos.DrawLine (outVal, next);
+	        outVal = next;
 	    }
 	}
 }
