@@ -127,24 +127,24 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         System.Array.Sort(this.spawnPoints, (System.Comparison<UnityEngine.GameObject>)((UnityEngine.GameObject g1, UnityEngine.GameObject g2) => System.String.Compare(g1.name, g2.name)));
         this.currentPoint = 0;
         this.SpawnPoint = spawnPoint;
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("run");
-        ((UnityEngine.Component)this).transform.position = this.spawnPoints[0].transform.position;
+        this.GetComponent<UnityEngine.Animation>().Play("run");
+        this.transform.position = this.spawnPoints[0].transform.position;
         this.TargetWaypoint = this.spawnPoints[0].transform;
-        if ((bool)((UnityEngine.Object)this.shadow))
+        if ((bool)this.shadow)
             this.shadow.GetComponent<UnityEngine.Renderer>().enabled = true;
-        UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position);
-        ((UnityEngine.Component)this).transform.rotation = rotation;
+        UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.TargetWaypoint.transform.position - this.transform.position);
+        this.transform.rotation = rotation;
         this.asiState = ASIState.MoveSpawn;
         this.working = false;
     }
 
     public virtual void spawnPath()
     {
-        if (this.currentPoint < ((UnityEngine.GameObject[])this.spawnPoints).Length)
+        if (this.currentPoint < this.spawnPoints.Length)
         {
             this.currentPoint++;
-            if (this.currentPoint == ((UnityEngine.GameObject[])this.spawnPoints).Length)
-                this.currentPoint = ((UnityEngine.GameObject[])this.spawnPoints).Length;
+            if (this.currentPoint == this.spawnPoints.Length)
+                this.currentPoint = this.spawnPoints.Length;
             else
                 this.TargetWaypoint = this.spawnPoints[this.currentPoint].transform;
         }
@@ -157,13 +157,13 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
 
     public virtual void movespawn()
     {
-        float distance = UnityEngine.Vector3.Distance(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this.TargetWaypoint).transform.position);
+        float distance = UnityEngine.Vector3.Distance(this.transform.position, this.TargetWaypoint.transform.position);
         if (distance > (float)0)
         {
-            ((UnityEngine.Component)this).transform.position = UnityEngine.Vector3.Lerp(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this.TargetWaypoint).transform.position, (UnityEngine.Time.deltaTime * (float)this.mySpeed) / distance);
-            UnityEngine.Vector3 relativePos = ((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position;
-            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position);
-            ((UnityEngine.Component)this).transform.rotation = rotation;
+            this.transform.position = UnityEngine.Vector3.Lerp(this.transform.position, this.TargetWaypoint.transform.position, (UnityEngine.Time.deltaTime * (float)this.mySpeed) / distance);
+            UnityEngine.Vector3 relativePos = this.TargetWaypoint.transform.position - this.transform.position;
+            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.TargetWaypoint.transform.position - this.transform.position);
+            this.transform.rotation = rotation;
         }
         else
             this.spawnPath();
@@ -195,12 +195,12 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
             }
         }
         System.Array.Sort(this.dynamicPoints, (System.Comparison<UnityEngine.GameObject>)((UnityEngine.GameObject g1, UnityEngine.GameObject g2) => System.String.Compare(g1.name, g2.name)));
-        this.waypointName = ((UnityEngine.Object)this.dynamicPoints[waypoint].gameObject).name;
+        this.waypointName = this.dynamicPoints[waypoint].gameObject.name;
         this.TargetWaypoint = this.dynamicPoints[waypoint].transform;
-        UnityEngine.Vector3 relativePos = ((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position;
-        UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position);
-        ((UnityEngine.Component)this).transform.rotation = rotation;
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("run");
+        UnityEngine.Vector3 relativePos = this.TargetWaypoint.transform.position - this.transform.position;
+        UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.TargetWaypoint.transform.position - this.transform.position);
+        this.transform.rotation = rotation;
+        this.GetComponent<UnityEngine.Animation>().Play("run");
         this.asiState = ASIState.MoveTo;
         this.working = false;
     }
@@ -222,31 +222,31 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         System.Array.Sort(this.dynamicPoints, (System.Comparison<UnityEngine.GameObject>)((UnityEngine.GameObject g1, UnityEngine.GameObject g2) => System.String.Compare(g1.name, g2.name)));
         if (this.oldCover != waypoint)
         {
-            this.waypointName = ((UnityEngine.Object)this.dynamicPoints[waypoint].gameObject).name;
+            this.waypointName = this.dynamicPoints[waypoint].gameObject.name;
             this.TargetWaypoint = this.dynamicPoints[waypoint].transform;
             if (this.myPosition == "crouch")
             {
                 if (this.Alive)
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_oc");
-                    yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_cnt_oc"].length);
+                    this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_oc");
+                    yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_cnt_oc"].length);
                 }
                 this.myPosition = "stand";
             }
             this.oldCover = waypoint;
-            UnityEngine.Vector3 relativePos = ((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position;
-            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(((UnityEngine.Component)this.TargetWaypoint).transform.position - ((UnityEngine.Component)this).transform.position);
-            ((UnityEngine.Component)this).transform.rotation = rotation;
+            UnityEngine.Vector3 relativePos = this.TargetWaypoint.transform.position - this.transform.position;
+            UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(this.TargetWaypoint.transform.position - this.transform.position);
+            this.transform.rotation = rotation;
             if (this.RunorStrafe == 1)
             {
                 this.lookAtPlayer();
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("strafe");
+                this.GetComponent<UnityEngine.Animation>().Play("strafe");
                 this.asiState = ASIState.MoveTo;
                 this.working = false;
             }
             else
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("run");
+                this.GetComponent<UnityEngine.Animation>().Play("run");
                 this.asiState = ASIState.MoveTo;
                 this.working = false;
             }
@@ -260,9 +260,9 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
 
     public virtual void moveTo()
     {
-        float distance = UnityEngine.Vector3.Distance(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this.TargetWaypoint).transform.position);
+        float distance = UnityEngine.Vector3.Distance(this.transform.position, this.TargetWaypoint.transform.position);
         if (distance > (float)0)
-            ((UnityEngine.Component)this).transform.position = UnityEngine.Vector3.Lerp(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this.TargetWaypoint).transform.position, (UnityEngine.Time.deltaTime * (float)this.mySpeed) / distance);
+            this.transform.position = UnityEngine.Vector3.Lerp(this.transform.position, this.TargetWaypoint.transform.position, (UnityEngine.Time.deltaTime * (float)this.mySpeed) / distance);
         else
         {
             this.asiState = ASIState.InCover;
@@ -279,19 +279,19 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             this.myPosition = "crouch";
             this.deathOffset = -0.4F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_oc"))
                 yield return null;
             this.myPosition = "crouch";
             if (this.shootRay())
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_shooting");
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_shooting");
                 this.StartCoroutine(this.shootBullet((float)0, 0.2F, 3));
-                while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_shooting"))
+                while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_shooting"))
                     yield return null;
             }
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_tc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_tc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_tc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_tc"))
                 yield return null;
             this.myPosition = "crouch";
         }
@@ -299,45 +299,45 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             this.myPosition = "crouchrl";
             this.deathOffset = -0.4F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_r_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_r_oc"))
                 yield return null;
             this.myPosition = "crouchrl";
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_shooting");
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_shooting");
             this.StartCoroutine(this.shootBullet((float)0, 0.2F, 300));
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_r_shooting"))
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_lt_r_shooting"))
                 yield return null;
         }
         if (this.waypointName == "WayPointRtCR")
         {
             this.myPosition = "crouchrr";
             this.deathOffset = -0.4F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_r_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_r_oc"))
                 yield return null;
             this.myPosition = "crouchrr";
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_shooting");
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_shooting");
             this.StartCoroutine(this.shootBullet((float)0, 0.2F, 200));
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_r_shooting"))
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_r_shooting"))
                 yield return null;
         }
         if (this.waypointName == "WayPointLt")
         {
             this.myPosition = "stand";
             this.deathOffset = -0.4F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_lt_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("stand_lt_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_oc"))
                 yield return null;
             this.myPosition = "stand";
             if (this.shootRay())
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_lt_shooting");
+                this.GetComponent<UnityEngine.Animation>().Play("stand_lt_shooting");
                 this.StartCoroutine(this.shootBullet((float)0, 0.2F, 3));
-                while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_shooting"))
+                while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_shooting"))
                     yield return null;
             }
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_lt_tc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_tc"))
+            this.GetComponent<UnityEngine.Animation>().Play("stand_lt_tc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_lt_tc"))
                 yield return null;
             this.myPosition = "stand";
         }
@@ -345,19 +345,19 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             this.myPosition = "stand";
             this.deathOffset = 0.7F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_rt_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("stand_rt_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_oc"))
                 yield return null;
             this.myPosition = "stand";
             if (this.shootRay())
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_rt_shooting");
+                this.GetComponent<UnityEngine.Animation>().Play("stand_rt_shooting");
                 this.StartCoroutine(this.shootBullet(0.1F, 0.2F, 4));
-                while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_shooting"))
+                while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_shooting"))
                     yield return null;
             }
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_rt_tc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_tc"))
+            this.GetComponent<UnityEngine.Animation>().Play("stand_rt_tc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("stand_rt_tc"))
                 yield return null;
             this.myPosition = "stand";
         }
@@ -365,19 +365,19 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             this.myPosition = "crouch";
             this.deathOffset = 0.7F;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_oc"))
                 yield return null;
             this.myPosition = "crouch";
             if (this.shootRay())
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_shooting");
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_shooting");
                 this.StartCoroutine(this.shootBullet(0.1F, 0.2F, 4));
-                while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_shooting"))
+                while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_shooting"))
                     yield return null;
             }
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_tc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_tc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_tc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_rt_tc"))
                 yield return null;
             this.myPosition = "crouch";
         }
@@ -385,19 +385,19 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             this.myPosition = "crouch";
             this.deathOffset = (float)0;
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_oc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_oc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_oc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_oc"))
                 yield return null;
             this.myPosition = "stand";
             if (this.shootRay())
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_shooting");
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_shooting");
                 this.StartCoroutine(this.shootBullet(0.1F, 0.2F, 4));
-                while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_shooting"))
+                while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_shooting"))
                     yield return null;
             }
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_tc");
-            while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_tc"))
+            this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_tc");
+            while (this.GetComponent<UnityEngine.Animation>().IsPlaying("crouch_cnt_tc"))
                 yield return null;
             this.myPosition = "crouch";
         }
@@ -416,7 +416,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(fireDelay);
             ((EnemyBullets)this.bulletManager.GetComponent(typeof(EnemyBullets))).shoot(this.gunMuzzle, this.MyTarget);
             ((muzzleflash)this.muzzleFlash.GetComponent(typeof(muzzleflash))).fireOnce();
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.mgSfx);
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.mgSfx);
         }
     }
 
@@ -429,10 +429,10 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
     {
         foreach (UnityEngine.Transform t in parent)
         {
-            if (((UnityEngine.Object)t).name == "bullet")
+            if (t.name == "bullet")
                 return t;
             UnityEngine.Transform found = this.findBone(t);
-            if (((UnityEngine.Object)found).name == "bullet")
+            if (found.name == "bullet")
                 return found;
         }
         return parent;
@@ -440,10 +440,10 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
 
     public virtual void lookAtPlayer()
     {
-        UnityEngine.Vector3 relativePos = this.MyTarget.transform.position - ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 relativePos = this.MyTarget.transform.position - this.transform.position;
         relativePos.y = (float)0;
         UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(relativePos);
-        ((UnityEngine.Component)this).transform.rotation = rotation;
+        this.transform.rotation = rotation;
     }
 
     public virtual System.Collections.IEnumerator goToCover()
@@ -453,21 +453,21 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             if (this.waypointName == "WayPointCnt" || this.waypointName == "WayPointLtC" || this.waypointName == "WayPointRtC")
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_tc");
-                yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_cnt_tc"].length);
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_tc");
+                yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_cnt_tc"].length);
                 this.myPosition = "crouch";
             }
         }
         if (this.waypointName == "WayPointRt")
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_rt_ic");
-            yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["stand_rt_ic"].length);
+            this.GetComponent<UnityEngine.Animation>().Play("stand_rt_ic");
+            yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["stand_rt_ic"].length);
             this.myPosition = "stand";
         }
         if (this.waypointName == "WayPointLt")
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_lt_ic");
-            yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["stand_lt_ic"].length);
+            this.GetComponent<UnityEngine.Animation>().Play("stand_lt_ic");
+            yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["stand_lt_ic"].length);
             this.myPosition = "stand";
         }
         this.lookAtPlayer();
@@ -501,16 +501,16 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
             this.die();
             yield break;
         }
-        int rndsfx = UnityEngine.Random.Range(0, ((UnityEngine.AudioClip[])this.hurtSfx).Length);
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.hurtSfx[rndsfx]);
+        int rndsfx = UnityEngine.Random.Range(0, this.hurtSfx.Length);
+        this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.hurtSfx[rndsfx]);
         float xa = this.soldiermodel.transform.position.x;
-        UnityEngine.Vector3 pos = ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 pos = this.transform.position;
         pos.x = xa;
-        ((UnityEngine.Component)this).transform.position = pos;
+        this.transform.position = pos;
         float za = this.soldiermodel.transform.position.z;
-        UnityEngine.Vector3 posr = ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 posr = this.transform.position;
         posr.z = za;
-        ((UnityEngine.Component)this).transform.position = posr;
+        this.transform.position = posr;
         if (this.myPosition == "stand")
         {
             if (this.waypointName == "WayPointCnt")
@@ -529,8 +529,8 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
             if (this.waypointName == "WayPointLtC")
                 this.hurtAni = "crouch_hurt_lt";
         }
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play(this.hurtAni);
-        while (((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().IsPlaying(this.hurtAni))
+        this.GetComponent<UnityEngine.Animation>().Play(this.hurtAni);
+        while (this.GetComponent<UnityEngine.Animation>().IsPlaying(this.hurtAni))
             yield return null;
         this.isHurt = false;
         this.asiState = ASIState.InCover;
@@ -547,8 +547,8 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             GGF.TotalKills++;
             UnityEngine.Debug.Log("Advanced Soldier is dead, boo hoo.");
-            int r = UnityEngine.Random.Range(0, ((UnityEngine.AudioClip[])this.deathSfx).Length);
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.deathSfx[r]);
+            int r = UnityEngine.Random.Range(0, this.deathSfx.Length);
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.deathSfx[r]);
             this.asiState = ASIState.IsDying;
             this.working = false;
         }
@@ -560,7 +560,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         this.forwardpos = this.MyTarget.transform.position;
         if (random == 2)
         {
-            if (!UnityEngine.Physics.Linecast(new UnityEngine.Vector3(((UnityEngine.Component)this).transform.position.x, ((UnityEngine.Component)this).transform.position.y + 1.0F, ((UnityEngine.Component)this).transform.position.z - 0.5F), this.forwardpos))
+            if (!UnityEngine.Physics.Linecast(new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1.0F, this.transform.position.z - 0.5F), this.forwardpos))
             {
                 UnityEngine.Debug.Log("I'm hitting something in front of me");
                 return false;
@@ -578,11 +578,11 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         this.StopAllCoroutines();
         if (this.Alive)
         {
-            this.Gib.transform.position = ((UnityEngine.Component)this).transform.position;
+            this.Gib.transform.position = this.transform.position;
             ((Gibs)this.Gib.gameObject.GetComponent(typeof(Gibs))).splat();
         }
         this.Alive = false;
-        ((UnityEngine.Component)this).transform.position = this.spawnPos;
+        this.transform.position = this.spawnPos;
         this.asiState = ASIState.IsDying;
         this.working = false;
     }
@@ -591,51 +591,51 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
     {
         int rnddeath = UnityEngine.Random.Range(1, 4);
         float xa = this.soldiermodel.transform.position.x;
-        UnityEngine.Vector3 pos = ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 pos = this.transform.position;
         pos.x = xa;
-        ((UnityEngine.Component)this).transform.position = pos;
+        this.transform.position = pos;
         float za = this.soldiermodel.transform.position.z;
-        UnityEngine.Vector3 posr = ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 posr = this.transform.position;
         posr.z = za;
-        ((UnityEngine.Component)this).transform.position = posr;
+        this.transform.position = posr;
         if (this.deathType == 2)
         {
             if (this.myPosition == "stand")
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_cnt_death_0" + rnddeath);
-                yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["stand_cnt_death_0" + rnddeath].length);
+                this.GetComponent<UnityEngine.Animation>().Play("stand_cnt_death_0" + rnddeath);
+                yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["stand_cnt_death_0" + rnddeath].length);
             }
             if (this.myPosition == "crouchrl" && this.waypointName == "WayPointLtCR")
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_death_01");
-                yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_lt_r_death_01"].length);
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_r_death_01");
+                yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_lt_r_death_01"].length);
             }
             if (this.myPosition == "crouchrr" && this.waypointName == "WayPointRtCR")
             {
-                ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_death_01");
-                yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_rt_r_death_01"].length);
+                this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_r_death_01");
+                yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_rt_r_death_01"].length);
             }
             if (this.myPosition == "crouch")
             {
                 if (this.waypointName == "WayPointRtC")
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_rt_death_0" + rnddeath);
-                    yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_rt_death_0" + rnddeath].length);
+                    this.GetComponent<UnityEngine.Animation>().Play("crouch_rt_death_0" + rnddeath);
+                    yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_rt_death_0" + rnddeath].length);
                 }
                 if (this.waypointName == "WayPointLtC")
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_lt_death_0" + rnddeath);
-                    yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_lt_death_0" + rnddeath].length);
+                    this.GetComponent<UnityEngine.Animation>().Play("crouch_lt_death_0" + rnddeath);
+                    yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_lt_death_0" + rnddeath].length);
                 }
                 if (this.waypointName == "WayPointCnt")
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("stand_cnt_death_0" + rnddeath);
-                    yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["stand_cnt_death_0" + rnddeath].length);
+                    this.GetComponent<UnityEngine.Animation>().Play("stand_cnt_death_0" + rnddeath);
+                    yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["stand_cnt_death_0" + rnddeath].length);
                 }
                 if (this.waypointName == "WayPointCntC")
                 {
-                    ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("crouch_cnt_death_0" + rnddeath);
-                    yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["crouch_cnt_death_0" + rnddeath].length);
+                    this.GetComponent<UnityEngine.Animation>().Play("crouch_cnt_death_0" + rnddeath);
+                    yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["crouch_cnt_death_0" + rnddeath].length);
                 }
             }
         }
@@ -643,9 +643,9 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         {
             GGF.HeadShots++;
             ((muzzleflash)this.headshotBlood.GetComponent(typeof(muzzleflash))).fireOnce();
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.splatSfx);
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play("death_headshot");
-            yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>()["death_headshot"].length);
+            this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.splatSfx);
+            this.GetComponent<UnityEngine.Animation>().Play("death_headshot");
+            yield return new UnityEngine.WaitForSeconds(this.GetComponent<UnityEngine.Animation>()["death_headshot"].length);
         }
         this.asiState = ASIState.IsDead;
         this.working = false;
@@ -653,7 +653,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
 
     public virtual void isDead()
     {
-        ((UnityEngine.Component)this).transform.position = this.spawnPos;
+        this.transform.position = this.spawnPos;
         UnityEngine.Debug.Log("Im Dead");
         if (!this.canSpawn)
             this.canSpawn = true;
@@ -665,7 +665,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
         this.Alive = false;
         this.canSpawn = true;
         this.asiState = ASIState.DoNothing;
-        this.spawnPos = ((UnityEngine.Component)this).transform.position;
+        this.spawnPos = this.transform.position;
     }
 
     public virtual void reStart()
@@ -690,7 +690,7 @@ public class AdvancedSoldierAI : UnityEngine.MonoBehaviour
             this.checking = true;
             this.StartCoroutine(this.checkForReset());
         }
-        UnityEngine.Debug.DrawLine(new UnityEngine.Vector3(((UnityEngine.Component)this).transform.position.x, ((UnityEngine.Component)this).transform.localPosition.y + 1.0F, ((UnityEngine.Component)this).transform.localPosition.z - 0.5F), this.forwardpos, UnityEngine.Color.red);
+        UnityEngine.Debug.DrawLine(new UnityEngine.Vector3(this.transform.position.x, this.transform.localPosition.y + 1.0F, this.transform.localPosition.z - 0.5F), this.forwardpos, UnityEngine.Color.red);
         if (!this.working)
         {
             this.working = true;
