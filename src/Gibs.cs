@@ -28,12 +28,12 @@ public class Gibs : MonoBehaviour
 		enumerator1 = UnityRuntimeServices.GetEnumerator(gibContainer);
 		while(enumerator1.MoveNext())
 		{
-			Transform o0;
-			o0 = ((Transform)RuntimeServices.Coerce(enumerator1.Current, typeof(Transform)));
+			Transform child;
+			child = ((Transform)RuntimeServices.Coerce(enumerator1.Current, typeof(Transform)));
 			if(x < gibContainer.GetChildCount())
 			{
-				gibPieces[x] = o0.gameObject;
-				UnityRuntimeServices.Update(enumerator1, o0);
+				gibPieces[x] = child.gameObject;
+				UnityRuntimeServices.Update(enumerator1, child);
 				gibPositions[x] = gibPieces[x].gameObject.transform.localPosition;
 				x++;
 			}

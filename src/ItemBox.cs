@@ -21,14 +21,14 @@ public class ItemBox : MonoBehaviour {
 	public virtual void Start() {
 		gibPieces = new GameObject[gibContainer.GetChildCount()];
 		gibPositions = new GameObject[gibContainer.GetChildCount()];
-		var arr = 0;
+		var count = 0;
 		foreach(Transform tx  in gibContainer) {
 			
-			if(arr < gibContainer.GetChildCount()) {
-				gibPieces[arr] = tx.gameObject;
-				gibPositions[arr] = gibPieces[arr].gameObject;
+			if(count < gibContainer.GetChildCount()) {
+				gibPieces[count] = tx.gameObject;
+				gibPositions[count] = gibPieces[count].gameObject;
 				
-				arr++;
+				count++;
 			}
 			
 		}

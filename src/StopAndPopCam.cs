@@ -174,9 +174,9 @@ public class StopAndPopCam : MonoBehaviour
     {
         if ((!GGF.gamePaused && GGF.PlayerAlive))
         {
-            float a = (UnityEngine.Screen.width / GGF.nw);
-            float x = (UnityEngine.Screen.height / GGF.nh);
-            GUI.matrix = Matrix4x4.TRS(new UnityEngine.Vector3(0f, 0f, 0f), Quaternion.identity, new UnityEngine.Vector3(a, x, 1f));
+            float rx = (UnityEngine.Screen.width / GGF.nw);
+            float ry = (UnityEngine.Screen.height / GGF.nh);
+            GUI.matrix = Matrix4x4.TRS(new UnityEngine.Vector3(0f, 0f, 0f), Quaternion.identity, new UnityEngine.Vector3(rx, ry, 1f));
             GUI.RepeatButton(new Rect(0f, (GGF.nh - 100), 100f, 128f), new GUIContent("l", "l"), this.TetherStyle);
             GUI.RepeatButton(new Rect((GGF.nw - 100), (GGF.nh - 100), 100f, 128f), new GUIContent("r", "r"), this.TetherStyle);
             this.hover = GUI.tooltip;

@@ -57,11 +57,11 @@ using UnityEngine;
         	}
       }
 
-  	  	System.Comparison<GameObject> efg = delegate (GameObject x, GameObject y) 
+  	  	System.Comparison<GameObject> byName = delegate (GameObject x, GameObject y) 
 	  	{
   			return string.Compare(x.name, y.name);
   		};
-  		System.Array.Sort (movetoPoints, efg);
+  		System.Array.Sort (movetoPoints, byName);
   	  if (lookAtGroup != null)
   	  	{
   	  		  //look at points sort
@@ -76,10 +76,10 @@ using UnityEngine;
        	     		l += 1;
        				}
       		  }
-            System.Comparison<GameObject> ijk = delegate (GameObject x, GameObject y) {
+            System.Comparison<GameObject> lookAtByName = delegate (GameObject x, GameObject y) {
                 return string.Compare(x.name, y.name);
             };
-            System.Array.Sort (lookAtPoints, ijk);
+            System.Array.Sort (lookAtPoints, lookAtByName);
   	  	}
 
       TargetWaypoint = movetoPoints[currentPoint].transform;

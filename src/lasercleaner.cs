@@ -218,8 +218,8 @@ public class lasercleaner : MonoBehaviour {
 			GetComponent<AudioSource>().PlayOneShot(hitSfx);
 			if (HP <= 0) explode();
 			
-			int rd2 = UnityEngine.Random.Range(1, 3);
-			if (rd2 == 1) {
+			int randomHit = UnityEngine.Random.Range(1, 3);
+			if (randomHit == 1) {
 				GetComponent<Animation>().Play("hit1");
 				yield return new WaitForSeconds(GetComponent<Animation>()["hit1"].length);
 			}
