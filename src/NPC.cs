@@ -25,14 +25,14 @@ public class NPC : MonoBehaviour {
             StartCoroutine(playanimation(StartAnimation));
         }
 
-        public virtual IEnumerator playanimation ( string Animationa   )
+        public virtual IEnumerator playanimation ( string animationName   )
         {
 
             yield return new WaitForSeconds(pause);
 
-            this.gameObject.GetComponent<Animation>().Play( Animationa );
+            this.gameObject.GetComponent<Animation>().Play( animationName );
 
-            yield return new WaitForSeconds(new string[] { Animationa }.Length);
+            yield return new WaitForSeconds(new string[] { animationName }.Length);
 
         }
 

@@ -65,8 +65,8 @@ public class NymphDummy : MonoBehaviour {
 		reSpawn();
 	}
 	
-	public virtual void ReSpawnNoHatch(Transform spawnPointa, GameObject PlayerBox) {
-		SpawnPoint = spawnPointa;
+	public virtual void ReSpawnNoHatch(Transform spawnPoint, GameObject PlayerBox) {
+		SpawnPoint = spawnPoint;
 		MovePoint1 = PlayerBox.transform;
 		gameObject.GetComponent<Rigidbody>().isKinematic = true;
 		
@@ -138,10 +138,10 @@ public class NymphDummy : MonoBehaviour {
 		}
 	}
 	
-	public virtual IEnumerator Scene2(Transform SpawnPointa) {
+	public virtual IEnumerator Scene2(Transform spawnPoint) {
 		cadaverModel.GetComponent<Renderer>().enabled = true;
 		yield return new WaitForSeconds(0.1f);
-		this.gameObject.transform.position = SpawnPointa.position;
+		this.gameObject.transform.position = spawnPoint.position;
 		GetComponent<Animation>().Play ("escape2");
 	}
 	
