@@ -46,7 +46,7 @@ public class HallowBox : MonoBehaviour
 			}
 			box.GetComponent<Renderer>().enabled = false;
 			GetComponent<AudioSource>().PlayOneShot(explodeSfx);
-			for(int i = 0; i < boxpieces.Length; boxpieces[i].GetComponent<Renderer>().enabled = true, boxpieces[i].GetComponent<Rigidbody>().isKinematic = false, boxpieces[i].GetComponent<Rigidbody>().AddExplosionForce(10, new Vector3(transform.position.x - (float)1, transform.position.y - (float)1, transform.position.z), 3.5f, 4.1f), i++)
+			for(int i = 0; i < boxpieces.Length; boxpieces[i].GetComponent<Renderer>().enabled = true, boxpieces[i].GetComponent<Rigidbody>().isKinematic = false, boxpieces[i].GetComponent<Rigidbody>().AddExplosionForce(10, new Vector3(transform.position.x - 1, transform.position.y - 1, transform.position.z), 3.5f, 4.1f), i++)
 			{
 				boxpieces[i].GetComponent<Collider>().enabled = true;
 			}

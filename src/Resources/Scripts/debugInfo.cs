@@ -10,7 +10,7 @@ public class debugInfo : MonoBehaviour{
 	}
 
 	public virtual void Update (){
-		GUIText gt = this.GetComponent<GUIText>() as GUIText;
+		GUIText gt = this.GetComponent<GUIText>();
 		string text = string.Empty;
 		text += Input.mousePosition.x + " X ";
 		text += Input.mousePosition.y + " Y ";
