@@ -116,7 +116,6 @@ public class FireSpitter : MonoBehaviour
 
 	public virtual void death(int hit)
 	{
-		float a = 0.2f;
 		StopAllCoroutines();
 		HP -= hit;
 		if(HP <= 0)
@@ -129,7 +128,7 @@ public class FireSpitter : MonoBehaviour
 			{
 				GetComponent<AudioSource>().PlayOneShot(DeathSfx);
 				Alive = false;
-				StartCoroutine_Auto(isDying(a));
+				StartCoroutine_Auto(isDying(0.2f));
 			}
 		}
 		else

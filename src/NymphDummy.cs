@@ -216,8 +216,7 @@ public class NymphDummy : MonoBehaviour {
 	public virtual void lookAtPlayer() {
 		var turnBox = playerBox.transform.position - this.transform.position;
     	turnBox.y = 0;
-    	var rotation = Quaternion.LookRotation(turnBox);
-    	this.transform.rotation = rotation;
+    	this.transform.rotation = Quaternion.LookRotation(turnBox);
 		
 	}
 	

@@ -98,8 +98,7 @@ public class StaticSoldier : MonoBehaviour {
 		//rotatetowards target via its flatline plane a.k.a flat.
 		Vector3 flatVectorToTarget = playerBox.transform.position - transform.position;
 		flatVectorToTarget.y=0;
-		Quaternion rotp = Quaternion.LookRotation(flatVectorToTarget);
-		transform.rotation = rotp;
+		transform.rotation = Quaternion.LookRotation(flatVectorToTarget);
 		
 	
 		//If not just shoot, then hide and pop up shoot and then rehide is the routine
@@ -131,8 +130,7 @@ public class StaticSoldier : MonoBehaviour {
 		//rotatetowards target via its flatline plane a.k.a flat.
 		Vector3 flatVectorToTarget = MyTarget.transform.position - transform.position;
 		flatVectorToTarget.y=0;
-		Quaternion rotp = Quaternion.LookRotation(flatVectorToTarget);
-		transform.rotation = rotp;
+		transform.rotation = Quaternion.LookRotation(flatVectorToTarget);
 		
 	
 		//If not just shoot, then hide and pop up shoot and then rehide is the routine
@@ -246,8 +244,7 @@ public class StaticSoldier : MonoBehaviour {
 		//rotatetowards target via its flatline plane a.k.a flat.
 		Vector3 flatVectorToTarget = MyTarget.transform.position - transform.position;
 		flatVectorToTarget.y=0;
-		Quaternion rotp = Quaternion.LookRotation(flatVectorToTarget);
-		transform.rotation = rotp;
+		transform.rotation = Quaternion.LookRotation(flatVectorToTarget);
 		
 		//wait
 		yield return new WaitForSeconds(0.5f);

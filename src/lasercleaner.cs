@@ -199,8 +199,7 @@ public class lasercleaner : MonoBehaviour {
 	public virtual void lookAtPlayer() {
 		var targetDir = playerBox.transform.position - transform.position;
 		targetDir.y = 0;
-		var newRot = Quaternion.LookRotation(targetDir);
-		transform.rotation = newRot;
+		transform.rotation = Quaternion.LookRotation(targetDir);
 	}
 	
 	public virtual void death(int type) {

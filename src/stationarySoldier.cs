@@ -76,8 +76,7 @@ public void isDead()
 }
 
 public void lookAtPlayer() {
-    Quaternion rotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, transform.position.y, playerBox.transform.position.z) - transform.position);
-    transform.rotation = rotation;
+    transform.rotation = Quaternion.LookRotation(new Vector3(playerBox.transform.position.x, transform.position.y, playerBox.transform.position.z) - transform.position);
 }
 
 public void death(int type) {

@@ -19,9 +19,8 @@ public class AmmoClip : MonoBehaviour{
 		this.gameObject.GetComponent<Collider>().enabled = true;
 		isactive = true;
 		this.gameObject.transform.position = spawnTo.position;
-		float tmpY = ((this.gameObject.transform.position.y + 0.2f));
 		Vector3 tmpV = this.gameObject.transform.position;
-		tmpV.y = tmpY;
+		tmpV.y = this.gameObject.transform.position.y + 0.2f;
 		this.gameObject.transform.position = tmpV;
 	}
 
